@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ParticleEnabler : MonoBehaviour
+{
+
+	void Start()
+	{
+		Level.levelInstance.addParticleEmitter(gameObject);
+	}
+	
+}
