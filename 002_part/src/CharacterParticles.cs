@@ -17,6 +17,10 @@ public class CharacterParticles : MonoBehaviour {
 		initStartLifetime = particleSystem.startLifetime;
 	}
 
+	void Update() {
+		checkPlayerLives();
+	}
+
 	public void reset() {
 		particleSystem.startLifetime = initStartLifetime;
 		particleSystem.emissionRate = initEmissionRate;

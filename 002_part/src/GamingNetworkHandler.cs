@@ -121,7 +121,7 @@ public class GamingNetworkHandler :  MonoBehaviour
 		// Levels with no stored time read as 0 from getLevelTime and add nothing to the sum.
 		return LevelList.getChapterLevels(chapter).Sum(id =>
 			                   {
-				return getLevelTime(id);
+				return getLevelTime("LevelTime_" + id);
 			});
 	}
 	
@@ -172,8 +172,7 @@ public class GamingNetworkHandler :  MonoBehaviour
 	/// </param>
 	public static float getLevelTime(string levelId)
 	{
-		// This reads the raw level id as the key, not the "LevelTime_" key that setLevelTime
-		// writes.
+		// The key is read as given, so callers pass the "LevelTime_" key that setLevelTime writes.
 		return PlayerPrefs.GetFloat(levelId);
 	}
 }

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Eye sprite 2 of the character; its blink script sets blinkTypeHelper when a blink starts, and
+/// CharacterSpriteEyes clears it.
+/// </summary>
+public class CharacterEye2 : MonoBehaviour {
+	public static bool blinkTypeHelper=false;
+}
