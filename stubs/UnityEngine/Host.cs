@@ -15,6 +15,7 @@ namespace UnityEngine
 		internal static readonly List<Object> pendingDestroys = new List<Object>();
 		internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
 		internal static string pendingLevel;
+		static bool loading;
 		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 
 		/// <summary>Builds the scene's objects when Application.LoadLevel takes effect.</summary>
@@ -105,13 +106,13 @@ namespace UnityEngine
 		{
 			components.Add(c);
 			MonoBehaviour mb = c as MonoBehaviour;
-			if (mb != null && c.gameObject.live) { mb.awoken = true; mb.Call("Awake"); }
+			if (mb != null && c.gameObject.live && !loading) { mb.awoken = true; mb.Call("Awake"); }
 		}
 
 		/// <summary>Awakes the scripts of an object that has just become active.</summary>
 		internal static void AwakeAll(GameObject go)
 		{
-			if (!go.live) return;
+			if (!go.live || loading) return;
 			foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
 				if (!mb.awoken && !mb.destroyed) { mb.awoken = true; mb.Call("Awake"); }
 			foreach (Transform child in go.transform.children.ToList()) AwakeAll(child.gameObject);
@@ -157,7 +158,11 @@ namespace UnityEngine
 				if (go.inScene && !go.transform.root.gameObject.keptOnLoad && go.transform.parent == null) DestroyNow(go);
 			Application.loadedLevelName = level;
 			Time.timeSinceLevelLoad = 0;
-			if (sceneLoader != null) sceneLoader(level);
+			// As in a scene load, every object exists before the first Awake runs.
+			loading = true;
+			try { if (sceneLoader != null) sceneLoader(level); }
+			finally { loading = false; }
+			foreach (GameObject go in objects.Where(g => g.transform.parent == null).ToList()) AwakeAll(go);
 		}
 
 		/// <summary>Copies an object with its components and children; references inside the copied
