@@ -1,7 +1,10 @@
 // The host's part shared by the tests: a fresh engine, saved values and game state for each test,
 // frames to run, keys to press, and the console lines a test reads.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -11,14 +14,33 @@ public abstract class Frame : IDisposable
 {
 	readonly StringWriter console = new StringWriter();
 	readonly TextWriter original = Console.Out;
+	static Dictionary<FieldInfo, object> startingStatics;
 
 	protected Frame()
 	{
 		Host.Reset();
 		Console.SetOut(console);
-		Common.isPaused = false; Common.isOnline = false; Common.supportsGamepad = false; Common.isSoundEnabled = true;
-		Common.isMusicEnabled = true; Common.deviceSupportsAccelerometer = false; Level.currentChapter = null; Level.isComplete = false;
-		UICamera.selectedObject = null;
+		// The game keeps its state in static fields: each test starts from their first values.
+		if (startingStatics == null)
+			startingStatics = typeof(Level).Assembly.GetTypes().Concat(new[] { typeof(UICamera) })
+				.Where(t => !t.IsGenericTypeDefinition)
+				.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				.Where(f => !f.IsInitOnly && !f.IsLiteral).ToDictionary(f => f, f => f.GetValue(null));
+		foreach (KeyValuePair<FieldInfo, object> field in startingStatics) field.Key.SetValue(null, field.Value);
+	}
+
+	/// <summary>Loads a level scene from the example's builder, with changes made before its Awake.</summary>
+	protected static void LoadLevel(string level = "ch01.lv01", Action change = null)
+	{
+		Load(level, l => { LevelScene.Build(l); if (change != null) change(); });
+	}
+
+	/// <summary>Loads a level and plays its fade-in until the player has control.</summary>
+	protected static GameObject Play(string level = "ch01.lv01", Action change = null)
+	{
+		LoadLevel(level, change);
+		Run(3.1f);
+		return Player3D.instance;
 	}
 
 	public void Dispose() { Console.SetOut(original); }

@@ -76,6 +76,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in objects.ToList()) go.destroyed = true;
+			foreach (Component c in components) c.destroyed = true;
 			objects.Clear(); components.Clear(); pendingDestroys.Clear(); resources.Clear();
 			pendingLevel = null; sceneLoader = null; quitRequested = false;
 			Time.Reset(); Input.Reset(); PlayerPrefs.DeleteAll(); Screen.Reset(); SystemInfo.Reset();
