@@ -46,6 +46,7 @@ namespace UnityEngine
 		{
 			Time.BeginFrame(deltaTime);
 			Input.BeginFrame();
+			Run(null);
 			if (Time.timeScale > 0)
 			{
 				Time.inFixedStep = true;
@@ -88,6 +89,7 @@ namespace UnityEngine
 			return components.OfType<T>().Where(c => !c.destroyed && c.gameObject.live).ToList();
 		}
 
+		/// <summary>Sends a frame message, starting first the scripts that have not started yet.</summary>
 		static void Run(string message)
 		{
 			foreach (MonoBehaviour mb in Live<MonoBehaviour>())
@@ -99,7 +101,7 @@ namespace UnityEngine
 					mb.Call("Start");
 					if (mb.destroyed || !mb.enabled || !mb.gameObject.live) continue;
 				}
-				mb.Call(message);
+				if (message != null) mb.Call(message);
 			}
 		}
 
