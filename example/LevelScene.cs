@@ -2,6 +2,7 @@
 // names, components and inspector values the game's scripts look up. Sounds, clips and prefabs are
 // blank placeholders.
 using System;
+using System.Linq;
 using UnityEngine;
 
 public static class LevelScene
@@ -19,10 +20,10 @@ public static class LevelScene
 		return go;
 	}
 
-	public static AnimationClip Clip(GameObject go, string name, float length)
+	public static AnimationClip Clip(GameObject go, string name, float length, WrapMode wrapMode = WrapMode.Default)
 	{
 		Animation anim = go.GetComponent<Animation>() ?? go.AddComponent<Animation>();
-		AnimationClip clip = new AnimationClip(name, length);
+		AnimationClip clip = new AnimationClip(name, length) { wrapMode = wrapMode };
 		anim.AddClip(clip, name);
 		if (anim.clip == null) anim.clip = clip;
 		return clip;
@@ -273,16 +274,24 @@ public static class LevelScene
 			Sprite(name, ui);
 		foreach (string name in new[] { "PanelBottomRightLabelTutorial", "PanelBottomLeftLabelTutorial", "TutorialPanel" })
 			Obj(name, ui, typeof(UIPanel));
-		foreach (string name in new[] { "hud_tut_device", "bgRightSquare", "bgLeftSquare", "bgUpSquare", "bgDownSquare", "hud_tut_gamepad_joystick", "hud_tut_a_green", "hud_tut_b_red" })
-			Clip(Sprite(name, ui).gameObject, name, 1);
+		string[][] clips = { new[] { "hud_tut_device", "hud_tut_device_tilt_right", "hud_tut_device_tilt_left" },
+			new[] { "hud_tut_gamepad_joystick", "tutorial_gamepad", "tutorial_gamepad_left" },
+			new[] { "hud_tut_a_green", "hud_tut_a_green" }, new[] { "hud_tut_b_red", "hud_tut_a_green" } };
+		foreach (string name in new[] { "bgRightSquare", "bgLeftSquare", "bgUpSquare", "bgDownSquare" })
+			Clip(Sprite(name, ui).gameObject, "OnScreenMoveButtonsSquare", 1, WrapMode.Loop);
+		foreach (string[] names in clips)
+		{
+			GameObject hint = Sprite(names[0], ui).gameObject;
+			foreach (string clip in names.Skip(1)) Clip(hint, clip, 1, WrapMode.Loop);
+		}
 		foreach (string name in new[] { "bgJumpAnimation", "bgDiveAnimation", "tap_jump_tut_label", "tap_dive_tut_label" })
 		{
 			GameObject hint = Sprite(name, ui).gameObject;
-			Clip(hint, name, 1);
+			Clip(hint, name, 1, WrapMode.Loop);
 			hint.AddComponent<AnimationAccelerator>();
 		}
 		GameObject keyParent = Obj("tut_key_parent", ui);
-		Clip(keyParent, "hud_tut_key", 1);
+		Clip(keyParent, "hud_tut_key", 1, WrapMode.Loop);
 		Add<UIWidgetColorWrapper>(Sprite("hud_tut_key_arrow", keyParent).gameObject, w => w.color = Color.white);
 		Obj("hud_tut_key_helper_right", ui);
 		Obj("hud_tut_key_helper_left", ui).transform.localRotation = Quaternion.Euler(0, 0, 180);

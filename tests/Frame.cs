@@ -32,7 +32,7 @@ public abstract class Frame : IDisposable
 	/// <summary>Loads a level scene from the example's builder, with changes made before its Awake.</summary>
 	protected static void LoadLevel(string level = "ch01.lv01", Action change = null)
 	{
-		Load(level, l => { LevelScene.Build(l); if (change != null) change(); });
+		Load(level, l => { if (!l.Contains(".lv")) return; LevelScene.Build(l); if (change != null) change(); });
 	}
 
 	/// <summary>Loads a level and plays its fade-in until the player has control.</summary>
