@@ -124,6 +124,7 @@ public static class LevelScene
 		Add<DiveEffects>(character, d => d.diveSound = new AudioClip("dive", 0.3f));
 		Add<TrailRenderer>(character, t => t.startWidth = 7.3f);
 		character.AddComponent<Death>();
+		character.AddComponent<SpawnReset>();
 		Clip(character, "idle", 1);
 		Obj("CharacterSphere", character, typeof(MeshRenderer));
 		Obj("Head", character, typeof(HeadRotation));
