@@ -43,6 +43,15 @@ public class FinishTests : Frame
 			Assert.True(Get<UISprite>(lit).enabled);
 		Assert.Equal(new[] { "achievement1", "achievement2", "achievement3", "perfect" }, Find("Results").audio.played.Select(c => c.name));
 		Assert.Equal(Find("btnNextLevel"), UICamera.selectedObject);
+		Find("Results").SendMessage("resetGathering");
+		Assert.Equal("0", Get<UILabel>("GatheringLabel").text);
+		Run(0.5f);
+		Assert.InRange(Get<UISprite>("InnerCircleOrbs").fillAmount, 0.3f, 0.45f);
+		Assert.Equal(1, Get<UISprite>("InnerCircleOrbsGlow").alpha);
+		Find("Results").GetComponent<EndGameAnimationControl>().enabled = false;
+		Get<UIWidgetColorWrapper>("InnerCircleOrbsGlow").enabled = false;
+		Run(0.5f);
+		Assert.InRange(Get<UISprite>("InnerCircleOrbsGlow").alpha, 0.1f, 0.5f);
 	}
 
 	[Fact]
@@ -190,6 +199,12 @@ public class FinishTests : Frame
 		PlayAndEnterTheFirstHint();
 		Assert.Equal(1, Get<UISprite>("hud_tut_device").alpha);
 		Assert.True(Find("hud_tut_device").animation.IsPlaying("hud_tut_device_tilt_right"));
+		Find("hud_tut_device").SendMessage("enablePressLeft");
+		Run(0.02f);
+		Assert.Equal("hud_tut_deviceL", Get<UISprite>("hud_tut_device").spriteName);
+		Find("hud_tut_device").SendMessage("disableAll");
+		Run(0.02f);
+		Assert.Equal("hud_tut_device", Get<UISprite>("hud_tut_device").spriteName);
 		Animation jumpHint = Find("bgJumpAnimation").animation;
 		jumpHint.Play("bgJumpAnimation");
 		Run(0.1f);

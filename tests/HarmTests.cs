@@ -101,11 +101,13 @@ public class HarmTests : Frame
 		GameObject character = Play();
 		Assert.Equal("3", Get<UILabel>("LabelTargetOrbs").text);
 		Player3D.lives = 2;
+		Run(0.02f);
 		GameObject orbParent = Find("Orb Parent 2");
 		character.transform.position = orbParent.transform.position;
 		Run(0.04f);
 		Assert.Equal(1, Player3D.orbsPickedup);
 		Assert.Equal(3, Player3D.lives);
+		Assert.True(Find("Eye3").animation.IsPlaying("eyeRespawn"));
 		Assert.True(orbParent.GetComponent<OrbFollow>().getFollow());
 		Assert.Single(Find("Orb Sound").audio.played);
 		Run(1);

@@ -74,6 +74,18 @@ public class LevelObjectTests : Frame
 		Run(0.04f);
 		Assert.False(Common.isInsideVent);
 
+		GameObject goal = Zone("Suction", new Vector3(0, 100, 0), 10, true);
+		GoalSuctioner suction = goal.AddComponent<GoalSuctioner>();
+		suction.pullPosition = goal.transform; suction.power = 500; suction.forceType = GoalSuctioner.ForceType.CONSTANT;
+		Run(1.04f);
+		Assert.Equal(0, character.rigidbody.velocity.y);
+		GoalSuctioner.suck = true;
+		Run(0.04f);
+		Assert.Equal(1, character.rigidbody.velocity.y, 1);
+		Object.Destroy(goal);
+		character.rigidbody.velocity = Vector3.zero;
+		Run(0.02f);
+
 		GameObject platform = Zone("Platform", new Vector3(0, 95, 0), 2, false);
 		MovingPlatform moving = platform.AddComponent<MovingPlatform>();
 		moving.character = character; moving.platformSpeed = 0.5f; moving.timeMoving = 100;
@@ -191,9 +203,15 @@ public class LevelObjectTests : Frame
 			piece.AddComponent<MeshFilter>().mesh = new Mesh { vertices = new[] { Vector3.zero, Vector3.up, Vector3.right }, triangles = new[] { 0, 1, 2 } };
 		}
 		group.AddComponent<CombineChildren>();
+		GameObject faded = LevelScene.Obj("Faded", null, typeof(UISprite), typeof(UIWidgetTintFadeChildren));
+		LevelScene.Obj("Faded Child", faded, typeof(UILabel));
+		faded.GetComponent<UIWidgetTintFadeChildren>().minAlpha = 0.2f;
+		faded.SendMessage("startFadeToMinAlpha");
 		Run(0.02f);
 		Assert.Equal(0.25f, glow.renderer.material.color.a);
 		Assert.Equal(0.75f, bar.GetComponent<UISprite>().fillAmount);
+		Assert.Equal(0.2f, Get<UILabel>("Faded Child").alpha);
+		Assert.Equal(0.2f, faded.GetComponent<UISprite>().alpha);
 		Assert.Equal(4, spline.GetComponent<RageSpline>().outlineNormalOffset);
 		Mesh combined = group.GetComponent<MeshFilter>().mesh;
 		Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, combined.triangles);

@@ -303,11 +303,16 @@ public class MenuTests : Frame
 		Assert.Equal("song" + Common.songPosition, second.audio.clip.name);
 		Assert.True(second.audio.isPlaying);
 
-		Load("Intro", s => { Obj("IntroMusic", null, typeof(AudioSource), typeof(IntroMusic)).audio.clip = new AudioClip("intro", 5); Obj("Fader", null, typeof(MusicFadeIn)); });
+		Load("Intro", s => Obj("IntroMusic", null, typeof(AudioSource), typeof(IntroMusic)).audio.clip = new AudioClip("intro", 5));
 		Assert.True(Find("IntroMusic").audio.isPlaying);
 		Find("IntroMusic").audio.volume = 0.5f;
 		Run(0.2f);
 		Assert.Equal(0.6f, Find("IntroMusic").audio.volume, 2);
+		Assert.Equal(0.9f, music.volume, 2);
+		Load("LevelSelect", s => Obj("Fader", null, typeof(MusicFadeIn)));
+		Run(0.2f);
+		Assert.Equal(1, music.volume, 2);
+		Assert.True(music.isPlaying);
 	}
 
 	[Fact]

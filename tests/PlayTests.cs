@@ -35,6 +35,8 @@ public class PlayTests : Frame
 		Assert.InRange(character.rigidbody.velocity.x, 30, 60);
 		Assert.True(InputHandler.movingRightByItself);
 		Assert.Equal(character.transform.position.x, Find("Main Camera").transform.position.x, 1);
+		Assert.Equal(character.transform.position.x + 0.15f, Find("CharacterBackground").transform.position.x, 1);
+		Assert.Equal(character.transform.position.y, Find("CharacterFollowerForEyes").transform.position.y, 1);
 
 		Input.SetKey(KeyCode.UpArrow, true);
 		Run(0.04f);
@@ -159,5 +161,28 @@ public class PlayTests : Frame
 		Assert.False(PlayerPrefsX.GetBool("isTouchControlsEnabled"));
 		Assert.True(character.GetComponent<AccelerometerController>().enabled);
 		Assert.Equal(1, Get<UIPanel>("Panel BottomRight Jump").alpha);
+	}
+
+	[Fact]
+	public void TheEyesBlinkTogether()
+	{
+		Play();
+		CharacterSpriteEyes.blinkType = 2;
+		Run(0.02f);
+		foreach (string eye in new[] { "Eye1", "Eye2", "Eye3" })
+			Assert.Equal("blink2", Get<PackedSprite>(eye).playingAnimation);
+		Run(0.02f);
+		Assert.Equal(0, CharacterSpriteEyes.blinkType);
+		Assert.False(CharacterEye1.blinkTypeHelper || CharacterEye2Blinks.blinkTypeHelper || CharacterEye3Blinks.blinkTypeHelper);
+		CharacterSpriteEyes.blinkType = 3;
+		Run(0.02f);
+		Assert.True(Find("EyesRotating").animation.IsPlaying("eyesRotating"));
+		Player3D.lives = 1;
+		Run(0.02f);
+		Assert.False(Find("Eye2").renderer.enabled);
+		Assert.True(Find("Eye1").renderer.enabled);
+		Player3D.lives = 2;
+		Run(0.02f);
+		Assert.True(Find("Eye2").animation.IsPlaying("eyeRespawn"));
 	}
 }

@@ -98,6 +98,8 @@ public class SceneTests : Frame
 	{
 		if (scene != "LevelSelect") return;
 		Obj("Camera", null, typeof(UICamera));
+		CameraPosition position = Obj("Chapter Camera", null).AddComponent<CameraPosition>();
+		position.ch01 = new Vector3(0, 0, -10); position.ch02 = new Vector3(764, 0, -10); position.speed = 5;
 		GameObject root = Obj("UI Root (2D)", null);
 		GameObject record = Obj("LevelTimeRecord", root, typeof(UILabel)), trophy = Obj("LevelTimeTrophyRecord", root, typeof(UILabel));
 		Obj("LevelClock", root, typeof(UISprite));
@@ -196,6 +198,8 @@ public class SceneTests : Frame
 		Run(1);
 		Assert.Equal("ch02", Level.currentChapter);
 		Assert.True(Find("Button Left"));
+		Run(1);
+		Assert.InRange(Find("Chapter Camera").transform.position.x, 700, 764);
 		Assert.Equal(1, Get<UISprite>("Circle ch02").alpha);
 		Assert.Equal("", Get<UILabel>("ChapterTimeRecord").text);
 
