@@ -9,20 +9,11 @@ public class CharacterEye1Blinks : MonoBehaviour {
 	void Update() {
 		renderer.enabled = Player3D.lives > 0;
 
-		if(CharacterSpriteEyes.blinkType==1)
-			Blink1();
-		else if (CharacterSpriteEyes.blinkType==2)
-			Blink2();
-	}
-
-	void Blink1() {
-		blinkTypeHelper=true;
-		CharacterEye1.blinkTypeHelper=true;
-		gameObject.GetComponent<PackedSprite>().DoAnim("blink1");
-	}
-	void Blink2() {
-		blinkTypeHelper=true;
-		CharacterEye1.blinkTypeHelper=true;
-		gameObject.GetComponent<PackedSprite>().DoAnim("blink2");
+		// Blink types 1 and 2 play "blink1" and "blink2", and the flags tell CharacterSpriteEyes.
+		if (CharacterSpriteEyes.blinkType==1 || CharacterSpriteEyes.blinkType==2) {
+			blinkTypeHelper=true;
+			CharacterEye1.blinkTypeHelper=true;
+			gameObject.GetComponent<PackedSprite>().DoAnim("blink" + CharacterSpriteEyes.blinkType);
+		}
 	}
 }

@@ -9,35 +9,19 @@ public class CharacterEye2Blinks : MonoBehaviour {
 	int previousLives = 3;
 
 	void Update() {
-
-		if (Player3D.lives >= 2)
-			renderer.enabled = true;
-		else if (Player3D.lives == 1) {
-			renderer.enabled = false;
-			previousLives = Player3D.lives;
-		} else if (Player3D.lives == 0) {
-			renderer.enabled = false;
-		}
-		if (Player3D.lives >= 2 && previousLives == 1)
-		{
+		if (Player3D.lives == 1)
+			previousLives = 1;
+		renderer.enabled = Player3D.lives >= 2;
+		if (Player3D.lives >= 2 && previousLives == 1) {
 			previousLives = Player3D.lives;
 			animation.Play("eyeRespawn");
 		}
 
-		if(CharacterSpriteEyes.blinkType==1)
-			Blink1();
-		else if (CharacterSpriteEyes.blinkType==2)
-			Blink2();
-	}
-
-	void Blink1() {
-		blinkTypeHelper=true;
-		CharacterEye2.blinkTypeHelper=true;
-		gameObject.GetComponent<PackedSprite>().DoAnim("blink1");
-	}
-	void Blink2() {
-		blinkTypeHelper=true;
-		CharacterEye2.blinkTypeHelper=true;
-		gameObject.GetComponent<PackedSprite>().DoAnim("blink2");
+		// Blink types 1 and 2 play "blink1" and "blink2", and the flags tell CharacterSpriteEyes.
+		if (CharacterSpriteEyes.blinkType==1 || CharacterSpriteEyes.blinkType==2) {
+			blinkTypeHelper=true;
+			CharacterEye2.blinkTypeHelper=true;
+			gameObject.GetComponent<PackedSprite>().DoAnim("blink" + CharacterSpriteEyes.blinkType);
+		}
 	}
 }
