@@ -66,7 +66,7 @@ public static class LevelScene
 		Obj("UI Camera", null, typeof(UICamera));
 		GameObject mainCamera = Obj("Main Camera", null, typeof(Camera));
 		mainCamera.tag = "MainCamera";
-		Add<CameraFollow>(mainCamera, c => c.target = GameObject.Find("Character"));
+		Add<CameraFollow>(mainCamera, c => { c.target = GameObject.Find("Character"); c.offset = new Vector2(15, 5); });
 
 		GameObject goal = Obj("Goal Area", null);
 		goal.tag = "Success";

@@ -34,7 +34,7 @@ public class PlayTests : Frame
 		Hold(1, KeyCode.RightArrow);
 		Assert.InRange(character.rigidbody.velocity.x, 30, 60);
 		Assert.True(InputHandler.movingRightByItself);
-		Assert.Equal(character.transform.position.x, Find("Main Camera").transform.position.x, 1);
+		Assert.Equal(character.transform.position.x + 15, Find("Main Camera").transform.position.x, 1);
 		Assert.Equal(character.transform.position.x + 0.15f, Find("CharacterBackground").transform.position.x, 1);
 		Assert.Equal(character.transform.position.y, Find("CharacterFollowerForEyes").transform.position.y, 1);
 
