@@ -142,6 +142,8 @@ public class LevelObjectTests : Frame
 		Voyeur voyeur = LevelScene.Obj("Voyeur", null).AddComponent<Voyeur>();
 		voyeur.transform.position = new Vector3(0, 0, -50);
 		voyeur.target = character.transform; voyeur.smooth = false; voyeur.lockOnDelay = 0;
+		VoyeurEuler euler = LevelScene.Obj("Euler", null).AddComponent<VoyeurEuler>();
+		euler.rightLimit = 300; euler.leftLimit = 60; euler.target = character.transform;
 		Run(1);
 		Assert.Equal(90, spinner.transform.eulerAngles.y, 0);
 		Assert.Equal(10, rotator.transform.position.y, 0);
@@ -150,6 +152,8 @@ public class LevelObjectTests : Frame
 		Assert.Null(Find("Debris"));
 		Assert.False(bullet);
 		Assert.Equal(1, voyeur.transform.forward.z, 2);
+		Assert.Equal(7f / 6, euler.rightLimit, 3);
+		Assert.Equal(1f / 6, euler.leftLimit, 3);
 		Common.isPaused = true;
 		Run(0.1f);
 		Assert.Equal(50, rotating.transform.eulerAngles.z, 0);
