@@ -10,6 +10,8 @@ public static class LevelScene
 	/// <summary>Orb positions of the example level; the goal portal stands after the last.</summary>
 	public static Vector3[] orbPositions = { new Vector3(30, -15, 0), new Vector3(55, -34, 0), new Vector3(83, -61, 0) };
 	public static Vector3 goalPosition = new Vector3(130, -118, 0);
+	/// <summary>The messages the results screen's clips send, in their order.</summary>
+	public static readonly string[] resultsClipEvents = { "startGatheringCounter", "litAchievedTime", "litAchievedGather", "startUnharmDisplay", "litAchievedUnharm", "playPerfectAnimation" };
 
 	/// <summary>A new object under parent with the given components.</summary>
 	public static GameObject Obj(string name, GameObject parent, params Type[] components)

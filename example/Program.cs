@@ -42,7 +42,7 @@ public static class Program
 		if (complete)
 		{
 			GameObject results = GameObject.Find("Results");
-			foreach (string clipEvent in new[] { "startGatheringCounter", "litAchievedTime", "litAchievedGather", "startUnharmDisplay", "litAchievedUnharm", "playPerfectAnimation" })
+			foreach (string clipEvent in LevelScene.resultsClipEvents)
 				results.SendMessage(clipEvent);
 			Console.WriteLine("Results: time " + GameObject.Find("LabelObtainedTime").GetComponent<UILabel>().text
 				+ ", orbs " + GameObject.Find("GatheringLabel").GetComponent<UILabel>().text + "/" + Level.levelOrbs

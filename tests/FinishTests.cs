@@ -5,8 +5,6 @@ using Xunit;
 
 public class FinishTests : Frame
 {
-	static readonly string[] clipEvents = { "startGatheringCounter", "litAchievedTime", "litAchievedGather", "startUnharmDisplay", "litAchievedUnharm", "playPerfectAnimation" };
-
 	static void RunToTheGoal()
 	{
 		Input.SetKey(KeyCode.RightArrow, true);
@@ -37,7 +35,7 @@ public class FinishTests : Frame
 		Assert.True(Common.isPaused);
 		Assert.Equal(Get<UILabel>("Timer").text, Get<UILabel>("LabelObtainedTime").text);
 		Assert.False(Get<UISprite>("InnerCircleTime").enabled);
-		foreach (string clipEvent in clipEvents) Find("Results").SendMessage(clipEvent);
+		foreach (string clipEvent in LevelScene.resultsClipEvents) Find("Results").SendMessage(clipEvent);
 		Assert.Equal("3", Get<UILabel>("GatheringLabel").text);
 		foreach (string lit in new[] { "InnerCircleTime", "InnerCircleOrbs", "InnerCircleLife", "PerfectTrophy" })
 			Assert.True(Get<UISprite>(lit).enabled);
@@ -67,7 +65,7 @@ public class FinishTests : Frame
 			Assert.False(GamingNetworkHandler.getTrophy(trophy, "ch01.lv02"));
 		Assert.False(LevelList.isLevelUnlocked("ch01", "02"));
 		Run(2.1f);
-		foreach (string clipEvent in clipEvents) Find("Results").SendMessage(clipEvent);
+		foreach (string clipEvent in LevelScene.resultsClipEvents) Find("Results").SendMessage(clipEvent);
 		Assert.Equal("2", Get<UILabel>("GatheringLabel").text);
 		foreach (string lit in new[] { "InnerCircleOrbs0.5", "InnerCircleLife0.5" })
 			Assert.True(Get<UISprite>(lit).enabled);

@@ -8,8 +8,6 @@ using Xunit;
 
 public class MenuTests : Frame
 {
-	static GameObject Obj(string name, GameObject parent, params System.Type[] types) { return LevelScene.Obj(name, parent, types); }
-
 	static GameObject MusicPrefab(int songs)
 	{
 		GameObject prefab = Host.Asset("Music");
@@ -22,18 +20,18 @@ public class MenuTests : Frame
 	{
 		if (scene != "MainMenu") return;
 		if (Resources.Load("Prefabs/General/Music") == null) Host.RegisterResource("Prefabs/General/Music", MusicPrefab(2));
-		Obj("Camera", null, typeof(UICamera));
-		GameObject root = Obj("UI Root (2D)", null);
-		GameObject play = Obj("ButtonPlay", root, typeof(UIButton), typeof(BoxCollider), typeof(UIButtonKeys3D), typeof(PlayButton));
+		LevelScene.Obj("Camera", null, typeof(UICamera));
+		GameObject root = LevelScene.Obj("UI Root (2D)", null);
+		GameObject play = LevelScene.Obj("ButtonPlay", root, typeof(UIButton), typeof(BoxCollider), typeof(UIButtonKeys3D), typeof(PlayButton));
 		play.GetComponent<PlayButton>().scene = "LevelSelect";
-		Obj("ButtonRate", root, typeof(BoxCollider), typeof(RateButton));
-		Obj("Menu", null).AddComponent<MainMenu>().buttonPlay = play.GetComponent<UIButtonKeys3D>();
+		LevelScene.Obj("ButtonRate", root, typeof(BoxCollider), typeof(RateButton));
+		LevelScene.Obj("Menu", null).AddComponent<MainMenu>().buttonPlay = play.GetComponent<UIButtonKeys3D>();
 	}
 
 	[Fact]
 	public void SplashFadesInWaitsAndLoadsTheMainMenu()
 	{
-		Load("Splash", s => { if (s == "Splash") Obj("Splash", null, typeof(SplashScreen)); });
+		Load("Splash", s => { if (s == "Splash") LevelScene.Obj("Splash", null, typeof(SplashScreen)); });
 		Run(0.3f);
 		Assert.Equal(Color.black, CameraFade.screenOverlayColor);
 		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
@@ -109,22 +107,22 @@ public class MenuTests : Frame
 		GameObject options = null;
 		Load("MainMenu", s =>
 		{
-			Obj("Common", null, typeof(Common));
-			options = Obj("ButtonOptions", null, typeof(UIButtonKeys3D), typeof(OptionsButton));
+			LevelScene.Obj("Common", null, typeof(Common));
+			options = LevelScene.Obj("ButtonOptions", null, typeof(UIButtonKeys3D), typeof(OptionsButton));
 			OptionsButton o = options.GetComponent<OptionsButton>();
-			o.buttonInfo = Obj("ButtonInfo", null, typeof(BoxCollider));
-			o.buttonMusic = Obj("ButtonMusic", null, typeof(BoxCollider), typeof(UIButton), typeof(MusicButton));
-			o.buttonSoundFX = Obj("ButtonSoundFX", null, typeof(BoxCollider), typeof(UIButton), typeof(SoundFXButton));
-			o.ButtonFlip = Obj("ButtonFlip", null, typeof(BoxCollider), typeof(FlipButton));
-			o.ButtonHelp = Obj("ButtonHelp", null, typeof(BoxCollider), typeof(HelpButton));
+			o.buttonInfo = LevelScene.Obj("ButtonInfo", null, typeof(BoxCollider));
+			o.buttonMusic = LevelScene.Obj("ButtonMusic", null, typeof(BoxCollider), typeof(UIButton), typeof(MusicButton));
+			o.buttonSoundFX = LevelScene.Obj("ButtonSoundFX", null, typeof(BoxCollider), typeof(UIButton), typeof(SoundFXButton));
+			o.ButtonFlip = LevelScene.Obj("ButtonFlip", null, typeof(BoxCollider), typeof(FlipButton));
+			o.ButtonHelp = LevelScene.Obj("ButtonHelp", null, typeof(BoxCollider), typeof(HelpButton));
 			foreach (string bg in new[] { "Info", "Music", "SoundFX", "Flip", "Help" })
 			{
-				GameObject background = Obj("Button" + bg + "BG", null);
+				GameObject background = LevelScene.Obj("Button" + bg + "BG", null);
 				LevelScene.Clip(background, "Button" + bg + "BGScale", 0.5f);
 				typeof(OptionsButton).GetField(bg == "Flip" || bg == "Help" ? "Button" + bg + "BG" : "button" + bg + "BG").SetValue(o, background);
 			}
-			Obj("ButtonController", null, typeof(UIButton), typeof(BoxCollider), typeof(ControllerButton)).GetComponent<ControllerButton>().startActive = true;
-			Obj("Icon", Find("ButtonController"), typeof(UISprite), typeof(ButtonControllerTypeDisplay));
+			LevelScene.Obj("ButtonController", null, typeof(UIButton), typeof(BoxCollider), typeof(ControllerButton)).GetComponent<ControllerButton>().startActive = true;
+			LevelScene.Obj("Icon", Find("ButtonController"), typeof(UISprite), typeof(ButtonControllerTypeDisplay));
 		});
 		Run(0.04f);
 		Assert.False(Find("ButtonMusic"));
@@ -168,18 +166,18 @@ public class MenuTests : Frame
 		{
 			string[][] parts = { new[] { "panelBottomLeft", "Panel Bottom Left Move" }, new[] { "playPanel", "panel play animation" },
 				new[] { "credits", "CreditsMainMenu" }, new[] { "logoPanel", "Main Menu Logo" } };
-			info = Obj("ButtonInfo", null, typeof(UIButtonKeys3D), typeof(UIButtonScale), typeof(InfoButton));
-			back = Obj("ButtonCreditsBack", null, typeof(CreditsBackButton));
+			info = LevelScene.Obj("ButtonInfo", null, typeof(UIButtonKeys3D), typeof(UIButtonScale), typeof(InfoButton));
+			back = LevelScene.Obj("ButtonCreditsBack", null, typeof(CreditsBackButton));
 			foreach (string[] part in parts)
 			{
-				GameObject go = Obj(part[1], null);
+				GameObject go = LevelScene.Obj(part[1], null);
 				LevelScene.Clip(go, part[1], 20);
 				typeof(InfoButton).GetField(part[0]).SetValue(info.GetComponent<InfoButton>(), go);
 				typeof(CreditsBackButton).GetField(part[0]).SetValue(back.GetComponent<CreditsBackButton>(), go);
 			}
 			info.GetComponent<InfoButton>().creditsBack = back;
 			back.GetComponent<CreditsBackButton>().buttonInfo = info;
-			Obj("Keys Enabler", null, typeof(InfoButtonKeysEnabler));
+			LevelScene.Obj("Keys Enabler", null, typeof(InfoButtonKeysEnabler));
 			Get<InfoButtonKeysEnabler>("Keys Enabler").infoButton = info;
 			Get<InfoButtonKeysEnabler>("Keys Enabler").creditsBackButton = back;
 		});
@@ -210,9 +208,9 @@ public class MenuTests : Frame
 		SystemInfo.deviceModel = "Phone X"; SystemInfo.deviceType = DeviceType.Handheld; SystemInfo.operatingSystem = "Android OS 4.4 API-19";
 		Load("MainMenu", s =>
 		{
-			Obj("ButtonPlay", null, typeof(UIButtonKeys3D));
+			LevelScene.Obj("ButtonPlay", null, typeof(UIButtonKeys3D));
 			foreach (System.Type t in new[] { typeof(FacebookButton), typeof(TwitterButton), typeof(RateButton), typeof(HelpButton), typeof(NanomitesButton), typeof(SocialNetworks), typeof(FeedbackButton) })
-				Obj(t.Name, null, t);
+				LevelScene.Obj(t.Name, null, t);
 		});
 		Assert.Equal(Find("RateButton"), Get<UIButtonKeys3D>("ButtonPlay").onLeft);
 		foreach (string button in new[] { "FacebookButton", "TwitterButton", "RateButton", "HelpButton", "NanomitesButton", "FeedbackButton" })
@@ -235,7 +233,7 @@ public class MenuTests : Frame
 	{
 		Level.currentChapter = "ch02";
 		GamingNetworkHandler.unlockAchievement("ch01");
-		Load("MainMenu", s => Obj("Network", null, typeof(GamingNetworkHandler), typeof(AchievementsButton), typeof(GamingNetworkButton)));
+		Load("MainMenu", s => LevelScene.Obj("Network", null, typeof(GamingNetworkHandler), typeof(AchievementsButton), typeof(GamingNetworkButton)));
 		Run(0.02f);
 		Assert.True(Common.isOnline);
 		Local platform = (Local)Social.Active;
@@ -255,7 +253,7 @@ public class MenuTests : Frame
 		Assert.Contains("Leaderboards UI", Output);
 
 		Common.isUsingLeaderboards = false;
-		Load("MainMenu", s => Obj("Network", null, typeof(AchievementsButton)));
+		Load("MainMenu", s => LevelScene.Obj("Network", null, typeof(AchievementsButton)));
 		Run(0.02f);
 		Assert.Null(Find("Network"));
 	}
@@ -303,13 +301,13 @@ public class MenuTests : Frame
 		Assert.Equal("song" + Common.songPosition, second.audio.clip.name);
 		Assert.True(second.audio.isPlaying);
 
-		Load("Intro", s => Obj("IntroMusic", null, typeof(AudioSource), typeof(IntroMusic)).audio.clip = new AudioClip("intro", 5));
+		Load("Intro", s => LevelScene.Obj("IntroMusic", null, typeof(AudioSource), typeof(IntroMusic)).audio.clip = new AudioClip("intro", 5));
 		Assert.True(Find("IntroMusic").audio.isPlaying);
 		Find("IntroMusic").audio.volume = 0.5f;
 		Run(0.2f);
 		Assert.Equal(0.6f, Find("IntroMusic").audio.volume, 2);
 		Assert.Equal(0.9f, music.volume, 2);
-		Load("LevelSelect", s => Obj("Fader", null, typeof(MusicFadeIn)));
+		Load("LevelSelect", s => LevelScene.Obj("Fader", null, typeof(MusicFadeIn)));
 		Run(0.2f);
 		Assert.Equal(1, music.volume, 2);
 		Assert.True(music.isPlaying);
@@ -321,11 +319,11 @@ public class MenuTests : Frame
 		GameObject a = null, b = null, c = null, fail = null;
 		Load("MainMenu", s =>
 		{
-			Obj("Camera", null, typeof(UICamera));
-			a = Obj("A", null, typeof(BoxCollider), typeof(UIButtonKeys3D), typeof(UIButtonSound3D));
-			b = Obj("B", null, typeof(BoxCollider), typeof(UIButtonKeys3D), typeof(UIButtonSound3D), typeof(FeedbackButton));
-			c = Obj("C", null, typeof(BoxCollider), typeof(UIButtonKeys3D));
-			fail = Obj("Fail", null);
+			LevelScene.Obj("Camera", null, typeof(UICamera));
+			a = LevelScene.Obj("A", null, typeof(BoxCollider), typeof(UIButtonKeys3D), typeof(UIButtonSound3D));
+			b = LevelScene.Obj("B", null, typeof(BoxCollider), typeof(UIButtonKeys3D), typeof(UIButtonSound3D), typeof(FeedbackButton));
+			c = LevelScene.Obj("C", null, typeof(BoxCollider), typeof(UIButtonKeys3D));
+			fail = LevelScene.Obj("Fail", null);
 		});
 		UIButtonKeys3D ka = a.GetComponent<UIButtonKeys3D>(), kb = b.GetComponent<UIButtonKeys3D>(), kc = c.GetComponent<UIButtonKeys3D>();
 		ka.onRight = b; kb.onLeft = a; kb.onDown = c; kb.clickOnRight = true; kb.onRight = b; kc.selectOnFail = fail;
@@ -373,17 +371,17 @@ public class MenuTests : Frame
 		GameObject home = null, item = null, panel = null, plain = null;
 		Load("LevelSelect", s =>
 		{
-			Obj("Camera", null, typeof(UICamera));
-			home = Obj("Home", null, typeof(UIButton), typeof(HomeButton));
-			GameObject keys = Obj("Keys", null, typeof(LevelSelectInput));
+			LevelScene.Obj("Camera", null, typeof(UICamera));
+			home = LevelScene.Obj("Home", null, typeof(UIButton), typeof(HomeButton));
+			GameObject keys = LevelScene.Obj("Keys", null, typeof(LevelSelectInput));
 			keys.GetComponent<LevelSelectInput>().buttonHome = home.GetComponent<UIButton>();
-			keys.GetComponent<LevelSelectInput>().defaultButton = Obj("Default", null, typeof(UIButton)).GetComponent<UIButton>();
-			panel = Obj("Panel", null, typeof(UIPanel), typeof(UICenterOnChild));
-			item = Obj("Item", panel, typeof(UICenterOnClick));
+			keys.GetComponent<LevelSelectInput>().defaultButton = LevelScene.Obj("Default", null, typeof(UIButton)).GetComponent<UIButton>();
+			panel = LevelScene.Obj("Panel", null, typeof(UIPanel), typeof(UICenterOnChild));
+			item = LevelScene.Obj("Item", panel, typeof(UICenterOnClick));
 			item.transform.localPosition = new Vector3(100, 20, 0);
-			GameObject scroll = Obj("Scroll", null, typeof(UIPanel), typeof(UIScrollView));
+			GameObject scroll = LevelScene.Obj("Scroll", null, typeof(UIPanel), typeof(UIScrollView));
 			scroll.GetComponent<UIPanel>().clipping = UIDrawCall.Clipping.SoftClip;
-			plain = Obj("Plain", scroll, typeof(UICenterOnClick));
+			plain = LevelScene.Obj("Plain", scroll, typeof(UICenterOnClick));
 			plain.transform.localPosition = new Vector3(50, 30, 0);
 		});
 		Press(KeyCode.DownArrow);

@@ -6,8 +6,6 @@ using Xunit;
 
 public class SceneTests : Frame
 {
-	static GameObject Obj(string name, GameObject parent, params System.Type[] types) { return LevelScene.Obj(name, parent, types); }
-
 	[Fact]
 	public void TheIntroPlaysAndItsEndLoadsTheControllerChoiceOnceAllowed()
 	{
@@ -15,25 +13,25 @@ public class SceneTests : Frame
 		Load("Intro", s =>
 		{
 			if (s != "Intro") return;
-			character = Obj("Character", null, typeof(TrailRenderer));
+			character = LevelScene.Obj("Character", null, typeof(TrailRenderer));
 			character.transform.position = new Vector3(10, 5, 0);
-			GameObject goal = Obj("Goal", null);
+			GameObject goal = LevelScene.Obj("Goal", null);
 			goal.transform.position = new Vector3(200, 50, 0);
-			GameObject background = Obj("CharacterBackground", null, typeof(MeshRenderer), typeof(TrailRenderer));
-			eyes = Obj("Eyes", null);
-			camera = Obj("Camera", null, typeof(IntroCameraFollow), typeof(CameraIntro));
+			GameObject background = LevelScene.Obj("CharacterBackground", null, typeof(MeshRenderer), typeof(TrailRenderer));
+			eyes = LevelScene.Obj("Eyes", null);
+			camera = LevelScene.Obj("Camera", null, typeof(IntroCameraFollow), typeof(CameraIntro));
 			camera.GetComponent<IntroCameraFollow>().target = character;
 			CameraIntro intro = camera.GetComponent<CameraIntro>();
 			intro.goalArea = goal; intro.character = character; intro.timeTargetGoalArea = 1; intro.timeTargetCharacter = 2; intro.timeSmoothFollowFalse = 3; intro.zDistance3 = -90;
-			GameObject events = Obj("Intro Events", null, typeof(AudioSource), typeof(IntroSounds), typeof(IntroEyes), typeof(IntroHurt), typeof(IntroEnding), typeof(LoadScene), typeof(IntroFader));
+			GameObject events = LevelScene.Obj("Intro Events", null, typeof(AudioSource), typeof(IntroSounds), typeof(IntroEyes), typeof(IntroHurt), typeof(IntroEnding), typeof(LoadScene), typeof(IntroFader));
 			events.GetComponent<IntroSounds>().hurtSound = new AudioClip("hurt", 0.5f);
 			events.GetComponent<IntroEyes>().eyesParent = eyes;
 			events.GetComponent<IntroHurt>().hurtPSPrefab = Host.Asset("Hurt");
 			events.GetComponent<IntroHurt>().hurtPosition = character;
 			IntroEnding ending = events.GetComponent<IntroEnding>();
 			ending.Character = character; ending.CharacterBackground = background; ending.CharacterEyesParent = eyes;
-			Obj("IntroMusic", null, typeof(AudioSource)).audio.volume = 1;
-			Obj("Skip", null, typeof(IntroSkipButton));
+			LevelScene.Obj("IntroMusic", null, typeof(AudioSource)).audio.volume = 1;
+			LevelScene.Obj("Skip", null, typeof(IntroSkipButton));
 		});
 		GameObject events2 = Find("Intro Events");
 		Assert.Equal(new Vector3(960, 640, 0), events2.transform.localScale);
@@ -77,9 +75,9 @@ public class SceneTests : Frame
 		Load("ControllerTypeMobile", s =>
 		{
 			if (s != "ControllerTypeMobile") return;
-			Obj("Scene", null, typeof(ControllerTypeScene));
-			Obj("Tilt", null, typeof(ChooseControllerType));
-			Obj("Touch", null, typeof(ChooseControllerType)).GetComponent<ChooseControllerType>().controllerType = ChooseControllerType.ControllerTypes.TouchControl;
+			LevelScene.Obj("Scene", null, typeof(ControllerTypeScene));
+			LevelScene.Obj("Tilt", null, typeof(ChooseControllerType));
+			LevelScene.Obj("Touch", null, typeof(ChooseControllerType)).GetComponent<ChooseControllerType>().controllerType = ChooseControllerType.ControllerTypes.TouchControl;
 		});
 		Run(0.04f);
 		Assert.InRange(CameraFade.screenOverlayColor.a, 0.95f, 1);
@@ -97,31 +95,31 @@ public class SceneTests : Frame
 	static void BuildLevelSelect(string scene)
 	{
 		if (scene != "LevelSelect") return;
-		Obj("Camera", null, typeof(UICamera));
-		CameraPosition position = Obj("Chapter Camera", null).AddComponent<CameraPosition>();
+		LevelScene.Obj("Camera", null, typeof(UICamera));
+		CameraPosition position = LevelScene.Obj("Chapter Camera", null).AddComponent<CameraPosition>();
 		position.ch01 = new Vector3(0, 0, -10); position.ch02 = new Vector3(764, 0, -10); position.speed = 5;
-		GameObject root = Obj("UI Root (2D)", null);
-		GameObject record = Obj("LevelTimeRecord", root, typeof(UILabel)), trophy = Obj("LevelTimeTrophyRecord", root, typeof(UILabel));
-		Obj("LevelClock", root, typeof(UISprite));
-		Obj("ChapterTimeRecord", root, typeof(UILabel));
-		Obj("WorldClock", root, typeof(UISprite));
+		GameObject root = LevelScene.Obj("UI Root (2D)", null);
+		GameObject record = LevelScene.Obj("LevelTimeRecord", root, typeof(UILabel)), trophy = LevelScene.Obj("LevelTimeTrophyRecord", root, typeof(UILabel));
+		LevelScene.Obj("LevelClock", root, typeof(UISprite));
+		LevelScene.Obj("ChapterTimeRecord", root, typeof(UILabel));
+		LevelScene.Obj("WorldClock", root, typeof(UISprite));
 		foreach ((string name, Dir dir) in new[] { ("Button World Type", Dir.Down), ("Button Left", Dir.Left), ("Button Right", Dir.Right) })
 		{
-			GameObject arrow = Obj(name, root, typeof(UISprite), typeof(UIButton), typeof(BoxCollider), typeof(UIButtonKeys3D), typeof(MoveInLevelSelectButton));
+			GameObject arrow = LevelScene.Obj(name, root, typeof(UISprite), typeof(UIButton), typeof(BoxCollider), typeof(UIButtonKeys3D), typeof(MoveInLevelSelectButton));
 			MoveInLevelSelectButton move = arrow.GetComponent<MoveInLevelSelectButton>();
 			move.moveDirection = dir; move.LevelTimeRecord = record; move.LevelTimeTrophyRecord = trophy;
 		}
 		for (int i = 1; i <= 10; i++)
 		{
-			GameObject button = Obj("Button " + i.ToString("00"), root, typeof(UIButton), typeof(BoxCollider));
-			foreach (string part in new[] { "Time", "Gathering", "Unharm", "Perfect", "Play" }) Obj(part, button, typeof(UISprite));
-			Obj("Label", button, typeof(UILabel));
+			GameObject button = LevelScene.Obj("Button " + i.ToString("00"), root, typeof(UIButton), typeof(BoxCollider));
+			foreach (string part in new[] { "Time", "Gathering", "Unharm", "Perfect", "Play" }) LevelScene.Obj(part, button, typeof(UISprite));
+			LevelScene.Obj("Label", button, typeof(UILabel));
 			LevelSelectButton select = button.AddComponent<LevelSelectButton>();
 			select.levelName = i.ToString("00"); select.LevelTimeRecord = record; select.LevelTimeTrophyRecord = trophy;
 		}
-		Obj("Circle ch02", root, typeof(UISprite), typeof(circleChapter)).GetComponent<circleChapter>().circleChapterName = "ch02";
-		Obj("Home", root, typeof(HomeButton));
-		Obj("LevelSelect", null, typeof(LevelSelect));
+		LevelScene.Obj("Circle ch02", root, typeof(UISprite), typeof(circleChapter)).GetComponent<circleChapter>().circleChapterName = "ch02";
+		LevelScene.Obj("Home", root, typeof(HomeButton));
+		LevelScene.Obj("LevelSelect", null, typeof(LevelSelect));
 	}
 
 	static void Beat(string chapter, int levels, float time)
@@ -226,7 +224,7 @@ public class SceneTests : Frame
 		Load("Ending", s =>
 		{
 			if (s != "Ending") return;
-			GameObject ending = Obj("Ending", null, typeof(AudioSource), typeof(Ending), typeof(EndingSounds));
+			GameObject ending = LevelScene.Obj("Ending", null, typeof(AudioSource), typeof(Ending), typeof(EndingSounds));
 			ending.GetComponent<EndingSounds>().shakeSound = new AudioClip("shake", 1);
 			ending.GetComponent<EndingSounds>().cinematicBoom = new AudioClip("boom", 1);
 		});

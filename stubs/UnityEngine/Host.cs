@@ -56,9 +56,11 @@ namespace UnityEngine
 			}
 			Run("Update");
 			foreach (MonoBehaviour mb in Live<MonoBehaviour>())
+			{
 				foreach (Coroutine c in mb.coroutines.ToList())
 					if (!mb.destroyed && mb.gameObject.live) c.Advance();
-			foreach (MonoBehaviour mb in Live<MonoBehaviour>()) mb.coroutines.RemoveAll(c => c.done);
+				mb.coroutines.RemoveAll(c => c.done);
+			}
 			foreach (Component c in components.Where(c => !c.destroyed && c.gameObject.live).ToList()) c.Tick();
 			Run("LateUpdate");
 			Run("OnGUI");
@@ -175,7 +177,6 @@ namespace UnityEngine
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = CopyTree(source, null, map);
-			copy.isAsset = true;
 			foreach (KeyValuePair<Object, Object> pair in map.ToList())
 				if (pair.Key is Component && !(pair.Key is Transform)) CopyFields((Component)pair.Key, (Component)pair.Value, map);
 			copy.isAsset = false;
@@ -187,7 +188,8 @@ namespace UnityEngine
 		static GameObject CopyTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
 			GameObject copy = new GameObject(parent == null ? source.name + "(Clone)" : source.name);
-			copy.isAsset = true;
+			// The copy stays outside the scene, so nothing awakes, until Clone has copied the fields.
+			copy.isAsset = parent == null;
 			copy.tag = source.tag; copy.layer = source.layer;
 			map[source] = copy; map[source.transform] = copy.transform;
 			if (parent != null) copy.transform.parent = parent;
@@ -198,7 +200,6 @@ namespace UnityEngine
 				map[c] = copy.AddComponent(c.GetType());
 			foreach (Transform child in source.transform.children) CopyTree(child.gameObject, copy.transform, map);
 			if (!source.activeSelf) copy.SetActive(false);
-			copy.isAsset = false;
 			return copy;
 		}
 

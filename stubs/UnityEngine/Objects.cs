@@ -202,22 +202,26 @@ namespace UnityEngine
 		{
 			MethodInfo[] found = Methods(GetType(), name);
 			if (found.Length == 0) return false;
-			MethodInfo m = found.FirstOrDefault(x => x.GetParameters().Length == (value == null ? 0 : 1)) ?? found[0];
-			object result = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-			if (result is IEnumerator) StartCoroutine((IEnumerator)result);
-			return true;
+			return Send(found.FirstOrDefault(x => x.GetParameters().Length == (value == null ? 0 : 1)) ?? found[0], value);
 		}
 
 		/// <summary>Runs an engine message such as Update; false when the script has none.</summary>
 		internal bool Call(string name)
 		{
-			MethodInfo[] found = Methods(GetType(), name);
-			MethodInfo m = found.FirstOrDefault(x => x.GetParameters().Length == 0);
+			return Send(Methods(GetType(), name).FirstOrDefault(x => x.GetParameters().Length == 0), null);
+		}
+
+		/// <summary>Calls the method (without the argument when it takes none) and runs a returned
+		/// routine as a coroutine.</summary>
+		bool Send(MethodInfo m, object value)
+		{
 			if (m == null) return false;
-			object result = m.Invoke(this, null);
+			object result = Invoke(m, value);
 			if (result is IEnumerator) StartCoroutine((IEnumerator)result);
 			return true;
 		}
+
+		object Invoke(MethodInfo m, object value) { return m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }); }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -229,8 +233,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
-			MethodInfo m = Methods(GetType(), methodName).First();
-			return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
+			return StartCoroutine((IEnumerator)Invoke(Methods(GetType(), methodName).First(), value));
 		}
 		public void StopAllCoroutines() { coroutines.Clear(); }
 	}
