@@ -104,6 +104,7 @@ public class MenuTests : Frame
 	public void OptionsOpenAndCloseAndTheTogglesSaveAndShow()
 	{
 		SystemInfo.supportsAccelerometer = true;
+		PlayerPrefsX.SetBool("isTouchControlsEnabled", true);
 		GameObject options = null;
 		Load("MainMenu", s =>
 		{
@@ -147,10 +148,10 @@ public class MenuTests : Frame
 		Find("ButtonFlip").SendMessage("OnClick");
 		Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
 
-		Assert.Equal("main_btn_control2", Get<UISprite>("Icon").spriteName);
+		Assert.Equal("main_btn_control", Get<UISprite>("Icon").spriteName);
 		Find("ButtonController").SendMessage("OnClick");
-		Assert.True(PlayerPrefsX.GetBool("isTouchControlsEnabled"));
-		Assert.Equal("main_btn_control", Get<UIButton>("ButtonController").normalSprite);
+		Assert.False(PlayerPrefsX.GetBool("isTouchControlsEnabled"));
+		Assert.Equal("main_btn_control2", Get<UIButton>("ButtonController").normalSprite);
 
 		options.SendMessage("OnClick");
 		Assert.False(Find("ButtonMusic").collider.enabled);

@@ -11,6 +11,7 @@ public class ControllerButton : MonoBehaviour
 	{
 		// The icon is set before any activation change so it matches the saved setting from the
 		// start.
+		InputHandler.isTouchControlsEnabled = PlayerPrefsX.GetBool("isTouchControlsEnabled");
 		GetComponentInChildren<ButtonControllerTypeDisplay>().changeTouchTypeSprite();
 		NGUITools.SetActive(gameObject, startActive);
 	}
