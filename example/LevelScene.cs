@@ -28,6 +28,8 @@ public static class LevelScene
 		AnimationClip clip = new AnimationClip(name, length) { wrapMode = wrapMode };
 		anim.AddClip(clip, name);
 		if (anim.clip == null) anim.clip = clip;
+		// the game's own scripts play these clips when their time comes
+		anim.playAutomatically = false;
 		return clip;
 	}
 

@@ -23,13 +23,13 @@ public class HarmTests : Frame
 		{
 			moved = LevelScene.Obj("Moving Block", null, typeof(SpawnReset));
 			LevelScene.Clip(moved, "slide", 10);
+			moved.animation.playAutomatically = true;
 			enabler = LevelScene.Obj("Enabler", null, typeof(Spinner)).GetComponent<Spinner>();
 			enabler.gameObject.AddComponent<ComponentEnabler>().components = new MonoBehaviour[] { (MonoBehaviour)enabler };
 			emitter = LevelScene.Obj("Emitter", null, typeof(ParticleSystem), typeof(ParticleEnabler));
 			LevelScene.Obj("Vent Sound", null, typeof(AudioSource), typeof(LoopableSoundEffect)).audio.clip = new AudioClip("Vent Sound", 9);
 		});
 		moved.transform.position = new Vector3(50, 50, 0);
-		moved.animation.Play("slide");
 		spawned = LevelScene.Obj("Shard", null, typeof(DestroyOnRestart));
 		GameObject obstacle = Obstacle("Obstacle", character);
 		Run(0.1f);
@@ -55,6 +55,7 @@ public class HarmTests : Frame
 		Run(1.8f);
 		Assert.True(Find("CharacterSphere").renderer.enabled);
 		Assert.Equal(Vector3.zero, moved.transform.position);
+		Assert.True(moved.animation.IsPlaying("slide"));
 		Assert.InRange(moved.animation["slide"].time, 0, 2);
 		Assert.False(spawned);
 		Assert.True(enabler.enabled);

@@ -14,9 +14,9 @@ public class LevelObjectTests : Frame
 		return zone;
 	}
 
-	GameObject PlayStill()
+	GameObject PlayStill(System.Action change = null)
 	{
-		GameObject character = Play("ch01.lv03");
+		GameObject character = Play("ch01.lv03", change);
 		Physics.gravity = Vector3.zero;
 		character.rigidbody.velocity = Vector3.zero;
 		return character;
@@ -162,14 +162,19 @@ public class LevelObjectTests : Frame
 	[Fact]
 	public void AnimationHelpersWrappersAndMeshCombining()
 	{
-		GameObject character = PlayStill();
+		GameObject fan = null;
+		GameObject character = PlayStill(() =>
+		{
+			fan = LevelScene.Obj("Fan Blades", null);
+			LevelScene.Clip(fan, "spin", 10);
+			fan.animation.playAutomatically = true;
+			StopAnimationOnLevelComplete stopper = fan.AddComponent<StopAnimationOnLevelComplete>();
+			stopper.animationName = "spin"; stopper.maxTimeAlive = 0.5f;
+		});
+		Assert.Equal(3.1f, fan.animation["spin"].time, 1);
 		GameObject turning = LevelScene.Obj("Turning", null);
 		LevelScene.Clip(turning, "turn", 10);
 		turning.AddComponent<StopAnimOnRotation>();
-		GameObject fan = LevelScene.Obj("Fan Blades", null);
-		LevelScene.Clip(fan, "spin", 10);
-		StopAnimationOnLevelComplete stopper = fan.AddComponent<StopAnimationOnLevelComplete>();
-		stopper.animationName = "spin"; stopper.maxTimeAlive = 0.5f;
 		GameObject wallA = LevelScene.Obj("Wall A", null);
 		LevelScene.Clip(wallA, "ch03lv07 Wall A", 2);
 		ch03lv07animationController walls = wallA.AddComponent<ch03lv07animationController>();

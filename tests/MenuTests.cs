@@ -323,7 +323,7 @@ public class MenuTests : Frame
 			LevelScene.Obj("Camera", null, typeof(UICamera));
 			a = LevelScene.Obj("A", null, typeof(BoxCollider), typeof(UIButtonKeys3D), typeof(UIButtonSound3D));
 			b = LevelScene.Obj("B", null, typeof(BoxCollider), typeof(UIButtonKeys3D), typeof(UIButtonSound3D), typeof(FeedbackButton));
-			c = LevelScene.Obj("C", null, typeof(BoxCollider), typeof(UIButtonKeys3D));
+			c = LevelScene.Obj("C", null, typeof(UIButton), typeof(BoxCollider), typeof(UIButtonKeys3D));
 			fail = LevelScene.Obj("Fail", null);
 		});
 		UIButtonKeys3D ka = a.GetComponent<UIButtonKeys3D>(), kb = b.GetComponent<UIButtonKeys3D>(), kc = c.GetComponent<UIButtonKeys3D>();
@@ -364,6 +364,7 @@ public class MenuTests : Frame
 		UICamera.selectedObject = a;
 		Press(KeyCode.LeftArrow);
 		Assert.Single(Find("NGUI Sound").audio.played);
+		Assert.DoesNotContain("no receiver", Output);
 	}
 
 	[Fact]

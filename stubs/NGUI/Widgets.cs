@@ -37,6 +37,7 @@ public class UIButtonColor : MonoBehaviour
 {
 	public enum State { Normal, Hover, Pressed, Disabled }
 	public State state;
+	public void OnHover(bool isOver) { state = isOver ? State.Hover : State.Normal; }
 }
 
 public class UIButton : UIButtonColor

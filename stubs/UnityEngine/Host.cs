@@ -110,17 +110,25 @@ namespace UnityEngine
 		internal static void Added(Component c)
 		{
 			components.Add(c);
-			MonoBehaviour mb = c as MonoBehaviour;
-			if (mb != null && c.gameObject.live && !loading) { mb.awoken = true; mb.Call("Awake"); }
+			if (c.gameObject.live && !loading) Awake(c);
 		}
 
-		/// <summary>Awakes the scripts of an object that has just become active.</summary>
+		/// <summary>Awakes the scripts and automatic animations of an object that has just become active.</summary>
 		internal static void AwakeAll(GameObject go)
 		{
 			if (!go.live || loading) return;
-			foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
-				if (!mb.awoken && !mb.destroyed) { mb.awoken = true; mb.Call("Awake"); }
+			foreach (Component c in go.components.Where(c => !c.destroyed).ToList()) Awake(c);
 			foreach (Transform child in go.transform.children.ToList()) AwakeAll(child.gameObject);
+		}
+
+		/// <summary>Runs a script's Awake, or plays an animation's default clip when it plays
+		/// automatically, once.</summary>
+		static void Awake(Component c)
+		{
+			MonoBehaviour mb = c as MonoBehaviour;
+			Animation anim = c as Animation;
+			if (mb != null && !mb.awoken) { mb.awoken = true; mb.Call("Awake"); }
+			else if (anim != null && !anim.awoken) { anim.awoken = true; if (anim.playAutomatically) anim.Play(); }
 		}
 
 		internal static Type FindType(string name)

@@ -1,5 +1,6 @@
 // Stand-in for the engine's animation, audio and rendering components (UnityEngine), kept plain:
-// named animation states advance and stop at their end, an audio source plays a clip for its
+// named animation states advance and stop at their end, an animation that plays automatically
+// starts its default clip when its object first becomes active, an audio source plays a clip for its
 // length, and renderers, materials, trails, lines and particles keep the values set on them.
 // A clip or sound that a scene did not give is a blank placeholder of length 0.
 using System.Collections;
@@ -30,6 +31,7 @@ namespace UnityEngine
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public AnimationClip clip;
 		public bool playAutomatically = true;
+		internal bool awoken;
 
 		public void AddClip(AnimationClip clip, string name)
 		{
@@ -75,6 +77,7 @@ namespace UnityEngine
 		}
 		internal override void Cloned()
 		{
+			awoken = false;
 			states = states.Values.ToDictionary(s => s.name, s => new AnimationState { name = s.name, time = s.time, speed = s.speed, length = s.length, wrapMode = s.wrapMode, playing = s.playing });
 		}
 	}
