@@ -11,7 +11,7 @@ public static class LevelScene
 	public static Vector3[] orbPositions = { new Vector3(30, -15, 0), new Vector3(55, -34, 0), new Vector3(83, -61, 0) };
 	public static Vector3 goalPosition = new Vector3(130, -118, 0);
 	/// <summary>The messages the results screen's clips send, in their order.</summary>
-	public static readonly string[] resultsClipEvents = { "startGatheringCounter", "litAchievedTime", "litAchievedGather", "startUnharmDisplay", "litAchievedUnharm", "playPerfectAnimation" };
+	public static readonly string[] resultsClipEvents = { "startGatheringCounter", "litAchievedTime", "litAchievedGather", "startUnharmDisplay", "litAchievedUnharm", "playPerfectAnimation", "stopRecordingEndGame" };
 
 	/// <summary>A new object under parent with the given components.</summary>
 	public static GameObject Obj(string name, GameObject parent, params Type[] components)
@@ -91,6 +91,7 @@ public static class LevelScene
 			GameObject parent = Obj("Orb Parent " + (i + 1), null);
 			parent.transform.position = orbPositions[i];
 			Add<OrbFollow>(parent, o => o.smoothTime = 0.3f);
+			parent.AddComponent<SpawnReset>();
 			Clip(parent, "Orb Parent Scale", 0.5f);
 			GameObject orb = Obj("Orb", parent, typeof(AudioSource));
 			orb.tag = "Orb";
@@ -108,7 +109,8 @@ public static class LevelScene
 		character.layer = 8;
 		Add<Rigidbody>(character, r => { r.useGravity = false; r.mass = 10; });
 		Add<SphereCollider>(character, c => c.radius = 4);
-		Add<InputHandler>(character, h => { h.keyBoardMoveSpeed = 60; h.lowJumpForce = 20; h.jumpForce = 45; h.maxFallSpeed = 80; h.maxDiveSpeed = 155; });
+		// Player3D.reset gives control when the fade-in ends
+		Add<InputHandler>(character, h => { h.enabled = false; h.keyBoardMoveSpeed = 60; h.lowJumpForce = 20; h.jumpForce = 45; h.maxFallSpeed = 80; h.maxDiveSpeed = 155; h.diveForce = 160; });
 		Add<CharacterSkin>(character, s =>
 		{
 			s.harmEffect = Sound(character, "Harm Sound");
@@ -128,7 +130,7 @@ public static class LevelScene
 		Add<DiveEffects>(character, d => d.diveSound = new AudioClip("dive", 0.3f));
 		Add<TrailRenderer>(character, t => t.startWidth = 7.3f);
 		character.AddComponent<Death>();
-		character.AddComponent<SpawnReset>();
+		Add<SpawnReset>(character, r => r.resetScale = true);
 		Clip(character, "idle", 1);
 		Obj("CharacterSphere", character, typeof(MeshRenderer));
 		Obj("Head", character, typeof(HeadRotation));
@@ -200,7 +202,7 @@ public static class LevelScene
 		GameObject pauseButtons = Obj("InPauseButtons", null, typeof(UIPanel));
 		GameObject restart = Button("btnRestart", pauseButtons, typeof(UIButtonKeys3D), typeof(btnRestart));
 		Button("btnLevelSelect", pauseButtons, typeof(UIButtonKeys3D), typeof(btnLevelSelect));
-		Obj("ButtonDummy", pauseButtons);
+		Button("ButtonDummy", pauseButtons);
 		Add<btnPause>(pause, p => { p.selectOnGamepadPause = restart.GetComponent<UIButtonKeys3D>(); p.selectOnGamepadUnpause = GameObject.Find("ButtonDummy"); });
 		Button("btnBigPlay", pauseButtons).AddComponent<btnBigPlay>().btnPause = pause;
 

@@ -103,6 +103,12 @@ public class FinishTests : Frame
 	public void RestartLevelSelectAndTheDummyButtonAfterALevel()
 	{
 		GameObject character = Play();
+		RunToTheGoal();
+		Run(2.1f);
+		Find("btnEndRestart").SendMessage("OnClick");
+		Run(3.3f);
+		Assert.Equal(Vector3.one, character.transform.localScale);
+		Assert.Equal(LevelScene.orbPositions[0], Find("Orb Parent 1").transform.position);
 		Find("btnRestart").SendMessage("OnClick");
 		Assert.True(Level.isStarted);
 		Find("btnPlayPause").SendMessage("OnClick");
@@ -144,6 +150,10 @@ public class FinishTests : Frame
 		Assert.Equal(1, Get<UILabel>("CurrentLevel").alpha);
 		Assert.Equal("btnPlay", Get<UISprite>("bgPlayPause").spriteName);
 		Assert.True(vent.audio.mute);
+		UICamera.selectedObject = null;
+		Press(KeyCode.RightArrow);
+		Assert.Equal(Find("ButtonDummy"), UICamera.selectedObject);
+		Assert.DoesNotContain("no receiver", Output);
 		float time = Get<UITimer>("Timer").currentTime;
 		Run(0.5f);
 		Assert.Equal(time, Get<UITimer>("Timer").currentTime);

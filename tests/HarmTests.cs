@@ -119,5 +119,9 @@ public class HarmTests : Frame
 		Run(0.2f);
 		Assert.Equal(1, Player3D.orbsPickedup);
 		Assert.Equal(3, Player3D.lives);
+		character.GetComponent<CharacterSkin>().killAndFade("DeathObstacle");
+		Run(1.5f);
+		while (!Level.isStarted) Run(0.02f);
+		Assert.Equal(LevelScene.orbPositions[1], orbParent.transform.position);
 	}
 }

@@ -13,7 +13,9 @@ public class PlayTests : Frame
 		Run(0.1f);
 		Assert.Equal(1, CameraFade.screenOverlayColor.a);
 		Assert.False(Level.isStarted);
-		Run(3.0f);
+		Hold(2.8f, KeyCode.RightArrow);
+		Assert.Equal(Vector3.zero, Player3D.instance.transform.position);
+		Run(0.2f);
 		Assert.True(Level.isStarted);
 		Assert.True(CameraFade.screenOverlayColor.a < 0.05f);
 		Run(0.94f);
@@ -47,9 +49,11 @@ public class PlayTests : Frame
 		Run(0.1f);
 		Assert.InRange(Find("MovingEyes").transform.localPosition.y, 1.4f, 3f);
 
+		float beforeDive = character.transform.position.y;
 		Press(KeyCode.DownArrow);
 		Run(0.02f);
 		Assert.InRange(character.rigidbody.velocity.y, -156, -155);
+		Assert.InRange(beforeDive - character.transform.position.y, 0, 10);
 		Assert.Equal(new[] { "jump", "dive" }, character.audio.played.Select(c => c.name));
 		Run(0.6f);
 		Assert.InRange(character.rigidbody.velocity.y, -81, -80);

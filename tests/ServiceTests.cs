@@ -17,8 +17,9 @@ public class ServiceTests : Frame
 		Assert.True(Find("btnEveryplay").activeSelf);
 		Find("btnEveryplay").SendMessage("OnClick");
 		Assert.Equal(new Vector3(8, 8, 8), Find("bgEveryplayLoading").transform.localScale);
-		Find("Results").SendMessage("stopRecordingEndGame");
+		foreach (string clipEvent in LevelScene.resultsClipEvents) Find("Results").SendMessage(clipEvent);
 		Assert.False(Everyplay.isRecording);
+		Assert.Equal(Vector3.zero, Find("bgEveryplayLoading").transform.localScale);
 		Assert.Equal("ch01", Everyplay.metadata["chapter"]);
 		Assert.Equal("ch01.lv01", Everyplay.metadata["level"]);
 		Assert.Contains("Everyplay playing the last recording", Output);
