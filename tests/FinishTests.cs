@@ -202,6 +202,10 @@ public class FinishTests : Frame
 		Assert.Equal(1, Get<UISprite>("bgRightSquare").alpha);
 		Assert.True(Find("bgRightSquare").animation.IsPlaying("OnScreenMoveButtonsSquare"));
 		Assert.Equal(0, Get<UISprite>("hud_tut_device").alpha);
+		Run(0.5f);
+		Player3D.instance.transform.position = new Vector3(40, 0, 0);
+		Run(0.04f);
+		Assert.Equal(1, Get<UISprite>("bgUpSquare").alpha);
 
 		PlayerPrefsX.SetBool("isTouchControlsEnabled", false);
 		PlayAndEnterTheFirstHint();

@@ -2,6 +2,7 @@
 // frames to run, keys to press, and the console lines a test reads.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -14,6 +15,7 @@ public abstract class Frame : IDisposable
 {
 	readonly StringWriter console = new StringWriter();
 	readonly TextWriter original = Console.Out;
+	readonly CultureInfo culture = CultureInfo.CurrentCulture;
 	static Dictionary<FieldInfo, object> startingStatics;
 
 	protected Frame()
@@ -43,7 +45,7 @@ public abstract class Frame : IDisposable
 		return Player3D.instance;
 	}
 
-	public void Dispose() { Console.SetOut(original); }
+	public void Dispose() { Console.SetOut(original); CultureInfo.CurrentCulture = culture; }
 
 	/// <summary>What the game wrote to the console so far.</summary>
 	protected string Output { get { return console.ToString(); } }

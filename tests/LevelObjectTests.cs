@@ -1,4 +1,5 @@
 // Job 20: the level objects do their part in a frame.
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -46,6 +47,23 @@ public class LevelObjectTests : Frame
 		Assert.Equal(-16.9f, Find("Beam(Clone)").GetComponent<LineRenderer>().positions[1].y, 1);
 		Object.Destroy(wall);
 		Run(0.3f);
+		Assert.Equal(2, Player3D.lives);
+		Object.Destroy(Find("Backstop"));
+		Run(2);
+		Assert.Equal(1, Player3D.lives);
+		Assert.Equal(170, GameObject.FindGameObjectsWithTag("Untagged").Last(g => g.name == "Beam(Clone)").GetComponent<LineRenderer>().positions[1].y, 1);
+
+		// A shot lasts its duration from when it starts, whatever the physics step.
+		Object.Destroy(laser.gameObject);
+		Player3D.lives = 3;
+		character.transform.position = new Vector3(50, 0, 0);
+		Time.fixedDeltaTime = 0.04f;
+		laser = LevelScene.Obj("Laser 2", null).AddComponent<LaserShooter>();
+		laser.transform.position = new Vector3(0, -30, 0);
+		laser.bullet = beam; laser.fireRateTime = 1.5f; laser.shootForce = 200; laser.laserShootDuration = 1;
+		Run(2.2f);
+		character.transform.position = Vector3.zero;
+		Run(0.1f);
 		Assert.Equal(2, Player3D.lives);
 	}
 

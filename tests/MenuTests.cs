@@ -68,6 +68,13 @@ public class MenuTests : Frame
 		Run(0.1f);
 		Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == "Music");
 		Assert.Null(UICamera.selectedObject);
+		MainMenu menu = Get<MainMenu>("Menu");
+		menu.selectOnLeft = menu.buttonPlay; menu.selectOnRight = Find("ButtonRate").AddComponent<UIButtonKeys3D>();
+		Input.SetJoystickAxis(1, 0.5f);
+		Run(0.02f);
+		Assert.Equal(Find("ButtonRate"), UICamera.selectedObject);
+		Input.SetJoystickAxis(1, 0);
+		UICamera.selectedObject = null;
 		Press(KeyCode.Space);
 		Assert.Equal(Find("ButtonPlay"), UICamera.selectedObject);
 		Find("ButtonPlay").SendMessage("OnClick");
@@ -386,6 +393,8 @@ public class MenuTests : Frame
 			plain = LevelScene.Obj("Plain", scroll, typeof(UICenterOnClick));
 			plain.transform.localPosition = new Vector3(50, 30, 0);
 		});
+		Run(0.04f);
+		Assert.Null(UICamera.selectedObject);
 		Press(KeyCode.DownArrow);
 		Assert.Equal(Find("Default"), UICamera.selectedObject);
 		item.SendMessage("OnClick");

@@ -1,4 +1,5 @@
 // Jobs 10-13: the intro, the controller choice, level select and the ending.
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
@@ -95,6 +96,7 @@ public class SceneTests : Frame
 	static void BuildLevelSelect(string scene)
 	{
 		if (scene != "LevelSelect") return;
+		LevelScene.Obj("LevelSelect", null, typeof(LevelSelect));
 		LevelScene.Obj("Camera", null, typeof(UICamera));
 		CameraPosition position = LevelScene.Obj("Chapter Camera", null).AddComponent<CameraPosition>();
 		position.ch01 = new Vector3(0, 0, -10); position.ch02 = new Vector3(764, 0, -10); position.speed = 5;
@@ -119,7 +121,6 @@ public class SceneTests : Frame
 		}
 		LevelScene.Obj("Circle ch02", root, typeof(UISprite), typeof(circleChapter)).GetComponent<circleChapter>().circleChapterName = "ch02";
 		LevelScene.Obj("Home", root, typeof(HomeButton));
-		LevelScene.Obj("LevelSelect", null, typeof(LevelSelect));
 	}
 
 	static void Beat(string chapter, int levels, float time)
@@ -181,6 +182,7 @@ public class SceneTests : Frame
 	public void ABeatenChapterShowsItsTimeUnlocksWhatFollowsAndMovesOnByItself()
 	{
 		Social.Active.localUser.Authenticate(ok => Common.isOnline = ok);
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		Beat("ch01", 10, 20.5f);
 		LevelSelect.isGoingToNextChapter = true;
 		Load("LevelSelect", BuildLevelSelect);
@@ -216,6 +218,11 @@ public class SceneTests : Frame
 		Find("Button World Type").SendMessage("OnClick");
 		Assert.Equal("ch03", Level.currentChapter);
 		Assert.Equal("arrow_down", Get<UISprite>("Button World Type").spriteName);
+
+		Level.currentChapter = null;
+		Load("LevelSelect", BuildLevelSelect);
+		Assert.Equal("ch03", Level.currentChapter);
+		Assert.False(Find("Button Right"));
 	}
 
 	[Fact]

@@ -123,7 +123,7 @@ public class ServiceTests : Frame
 		Assert.Throws<InvalidOperationException>(() => LevelList.getLevelChapter("ch09.lv01"));
 		Assert.Throws<InvalidOperationException>(() => LevelList.getLevelGoalTime("ch01", "ch02.lv01"));
 		Assert.Throws<KeyNotFoundException>(() => LevelList.getLevelGoalTime("ch09", "ch09.lv01"));
-		Assert.Throws<IndexOutOfRangeException>(() => LevelList.getNextLevel("ch01", "ch01.lv10"));
+		Assert.Equal("LevelSelect", LevelList.getNextLevel("ch01", "ch01.lv10"));
 		Assert.Throws<InvalidOperationException>(() => LevelList.getBonusLevel("ch01", "ch09.lv01"));
 		Assert.Contains("Not defined bonus level", Output);
 		Host.LoadLevel("chB01.lv01");

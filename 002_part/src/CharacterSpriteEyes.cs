@@ -91,7 +91,7 @@ public class CharacterSpriteEyes : MonoBehaviour {
 		}
 		// blinkType goes back to 0 only once every eye script has set its helper flag; this stops
 		// the blink from replaying each frame.
-		if (CharacterEye1.blinkTypeHelper && CharacterEye1Blinks.blinkTypeHelper && CharacterEye2.blinkTypeHelper && CharacterEye2Blinks.blinkTypeHelper && CharacterEye3.blinkTypeHelper && CharacterEye2Blinks.blinkTypeHelper)
+		if (CharacterEye1.blinkTypeHelper && CharacterEye1Blinks.blinkTypeHelper && CharacterEye2.blinkTypeHelper && CharacterEye2Blinks.blinkTypeHelper && CharacterEye3.blinkTypeHelper && CharacterEye3Blinks.blinkTypeHelper)
 		{
 			blinkType = 0;	
 			CharacterEye1.blinkTypeHelper = false;

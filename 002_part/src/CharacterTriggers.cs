@@ -43,6 +43,7 @@ public class CharacterTriggers : MonoBehaviour {
 		switch(other.collider.gameObject.tag) {
 
 		case "BonusSuccess":
+			Level.isComplete = true;
 			CameraFade.StartAlphaFade(Level.fadeColor, false, Level.levelInstance.fadeOutDuration);
 			RunAndDestroyAfterTime destroy = Level.levelInstance.gameObject.AddComponent<RunAndDestroyAfterTime>();
 			// The scene load waits until the fade-out has finished; the chapter is set after

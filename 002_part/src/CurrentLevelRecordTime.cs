@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class CurrentLevelRecordTime : MonoBehaviour {
@@ -15,7 +16,7 @@ public class CurrentLevelRecordTime : MonoBehaviour {
 			levelTime = 0;
 		
 		// Example: 7.5 formats to "07.50", which is shown as "07'50".
-		string formattedString = string.Format("{0:00.00}", levelTime);
+		string formattedString = string.Format(CultureInfo.InvariantCulture, "{0:00.00}", levelTime);
 		timeOnLabel = formattedString.Replace(".", "'");
 		gameObject.GetComponent<UILabel>().text = timeOnLabel;
 	}

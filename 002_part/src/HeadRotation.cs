@@ -32,6 +32,6 @@ public class HeadRotation : MonoBehaviour {
 
 		// Each step covers Time.fixedDeltaTime * rotationDamping of the remaining angle, so the
 		// turn slows as it nears the target.
-		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(new Vector3(transform.rotation.x, currentYRotation, 0)), Time.fixedDeltaTime * rotationDamping);
+		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(new Vector3(transform.rotation.eulerAngles.x, currentYRotation, 0)), Time.fixedDeltaTime * rotationDamping);
 	}
 }

@@ -181,7 +181,7 @@ public class InputHandler : MonoBehaviour
         // or gamepad input re-arms it.
         if (isKeyboardInputStarted() && checkKeyboard)
         {
-            checkTouch = false;
+            checkTouch = true;
             checkKeyboard = false;
             addInput(new KeyboardController());
         }
@@ -381,7 +381,7 @@ public class InputHandler : MonoBehaviour
         return (Input.GetKeyDown(KeyCode.JoystickButton0) || Input.GetKeyDown(KeyCode.JoystickButton1) || Input.GetKeyDown(KeyCode.JoystickButton2) || Input.GetKeyDown(KeyCode.JoystickButton3)
             || Input.GetKeyDown(KeyCode.JoystickButton4) || Input.GetKeyDown(KeyCode.JoystickButton5) || Input.GetKeyDown(KeyCode.JoystickButton6) || Input.GetKeyDown(KeyCode.JoystickButton7) || Input.GetKeyDown(KeyCode.JoystickButton8) || Input.GetKeyDown(KeyCode.JoystickButton9)
             || Input.GetKeyDown(KeyCode.JoystickButton10) || Input.GetKeyDown(KeyCode.JoystickButton11) || Input.GetKeyDown(KeyCode.JoystickButton12) || Input.GetKeyDown(KeyCode.JoystickButton13) || Input.GetKeyDown(KeyCode.JoystickButton14)
-            || Input.GetKeyDown(KeyCode.JoystickButton15) || Input.GetKeyDown(KeyCode.JoystickButton16) || Input.GetKeyDown(KeyCode.JoystickButton17) || Input.GetKeyDown(KeyCode.JoystickButton18) || Input.GetKeyDown(KeyCode.Joystick2Button19));
+            || Input.GetKeyDown(KeyCode.JoystickButton15) || Input.GetKeyDown(KeyCode.JoystickButton16) || Input.GetKeyDown(KeyCode.JoystickButton17) || Input.GetKeyDown(KeyCode.JoystickButton18) || Input.GetKeyDown(KeyCode.JoystickButton19));
     }
 
     public static bool isKeyboardInputStarted()
@@ -392,7 +392,7 @@ public class InputHandler : MonoBehaviour
 
     public static bool isMovingWithKeysOrGamepad()
     {
-        return (Input.GetAxisRaw("X axis") > -.3 || Input.GetAxisRaw("X axis") < .3 || Input.GetAxisRaw("X axis") < -.3 || Input.GetAxisRaw("X axis") > .3
+        return (Input.GetAxisRaw("X axis") < -.3 || Input.GetAxisRaw("X axis") > .3
             || Input.GetKey(KeyCode.DownArrow) || Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.RightArrow) || Input.GetKeyDown(KeyCode.LeftArrow));
     }
 
@@ -401,7 +401,7 @@ public class InputHandler : MonoBehaviour
         return (Input.GetKeyUp(KeyCode.JoystickButton0) || Input.GetKeyUp(KeyCode.JoystickButton1) || Input.GetKeyUp(KeyCode.JoystickButton2) || Input.GetKeyUp(KeyCode.JoystickButton3)
             || Input.GetKeyUp(KeyCode.JoystickButton4) || Input.GetKeyUp(KeyCode.JoystickButton5) || Input.GetKeyUp(KeyCode.JoystickButton6) || Input.GetKeyUp(KeyCode.JoystickButton7) || Input.GetKeyUp(KeyCode.JoystickButton8) || Input.GetKeyUp(KeyCode.JoystickButton9)
             || Input.GetKeyUp(KeyCode.JoystickButton10) || Input.GetKeyUp(KeyCode.JoystickButton11) || Input.GetKeyUp(KeyCode.JoystickButton12) || Input.GetKeyUp(KeyCode.JoystickButton13) || Input.GetKeyUp(KeyCode.JoystickButton14)
-            || Input.GetKeyUp(KeyCode.JoystickButton15) || Input.GetKeyUp(KeyCode.JoystickButton16) || Input.GetKeyUp(KeyCode.JoystickButton17) || Input.GetKeyUp(KeyCode.JoystickButton18) || Input.GetKeyUp(KeyCode.Joystick2Button19));
+            || Input.GetKeyUp(KeyCode.JoystickButton15) || Input.GetKeyUp(KeyCode.JoystickButton16) || Input.GetKeyUp(KeyCode.JoystickButton17) || Input.GetKeyUp(KeyCode.JoystickButton18) || Input.GetKeyUp(KeyCode.JoystickButton19));
     }
 
     void OnCollisionStay(Collision other)

@@ -11,8 +11,8 @@ public class IntroSounds : MonoBehaviour
 	public AudioClip rumbleSound2;
 
 	/// <summary>
-	/// Every clip sets the shared source volume first, so each plays at its own level; the orb
-	/// pickup is much quieter.
+	/// Every clip keeps the shared source at full volume, so a clip still sounding keeps its level;
+	/// the orb pickup plays at a much lower scale.
 	/// </summary>
 	private void playHurtSound()
 	{
@@ -27,8 +27,8 @@ public class IntroSounds : MonoBehaviour
 	{
 		if(Common.isSoundEnabled)
 		{	
-			audio.volume = .075f;
-			audio.PlayOneShot(orbPickupSound);
+			audio.volume = 1.0f;
+			audio.PlayOneShot(orbPickupSound, .075f);
 		}
 	}
 	

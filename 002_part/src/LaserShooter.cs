@@ -12,7 +12,7 @@ public class LaserShooter : Shooter
 	protected override void shoot ()
 	{
 		RaycastHit rayInfo;
-		Vector3 vectorEnd = Vector3.zero;
+		Vector3 vectorEnd = transform.position + shootForce * transform.up;
 		
 		if(Physics.Raycast(transform.position, transform.up, out rayInfo,shootForce,layerMask))
 		{
@@ -26,17 +26,17 @@ public class LaserShooter : Shooter
 			
 			
 			Debug.DrawRay(transform.position,trueRayEnd,Color.green);
+		}
 			
-			//device if laser hit player Laser Version
-			RaycastHit playerRayInfo;
-			if(Physics.Raycast(transform.position, transform.up, out playerRayInfo,shootForce,layerPlayer))
+		//device if laser hit player Laser Version
+		RaycastHit playerRayInfo;
+		if(Physics.Raycast(transform.position, transform.up, out playerRayInfo,shootForce,layerPlayer))
+		{
+			// Harm happens when no obstacle on layerMask is in range or the player is nearer than
+			// the first one, so walls block the beam.
+			if(rayInfo.collider == null || playerRayInfo.distance < rayInfo.distance)
 			{
-				// Harm happens only when the player is nearer than the first obstacle hit on
-				// layerMask, so walls block the beam.
-				if(playerRayInfo.distance < rayInfo.distance)
-				{
-					Player3D.instance.GetComponent<CharacterSkin>().doHarm();
-				}
+				Player3D.instance.GetComponent<CharacterSkin>().doHarm();
 			}
 		}
 		
@@ -52,6 +52,7 @@ public class LaserShooter : Shooter
 			bulletInstance.gameObject.GetComponent<LineRenderer>().SetPosition(0,new Vector3(transform.position.x,transform.position.y,transform.position.z));
 			bulletInstance.gameObject.GetComponent<LineRenderer>().SetPosition(1,new Vector3(vectorEnd.x,vectorEnd.y,vectorEnd.z));
 			isShooting = true;
+			currentLaserTime = 0f;
 		}
 	}
 	protected override void Update ()
@@ -60,12 +61,10 @@ public class LaserShooter : Shooter
 			shoot();
 		shootInFireTime();
 		
-		// The elapsed time is read from the fixed step, not the frame time, so the laser window
-		// runs at a different pace from the fire timer.
-		currentLaserTime += Time.fixedDeltaTime;
+		currentLaserTime += Time.deltaTime;
 		
-		// The laser stays active for laserShootDuration seconds, then becomes idle until the next
-		// fire-rate tick.
+		// The laser stays active for laserShootDuration seconds from its shot, then becomes idle
+		// until the next fire-rate tick.
 		if(currentLaserTime > laserShootDuration)
 		{
 			currentLaserTime = 0f;

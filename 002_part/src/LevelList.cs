@@ -222,12 +222,11 @@ public sealed class LevelList {
       Debug.Break();
     }
     
-    // Both branches read index+1, so calling this on the last level of a chapter throws
-    // IndexOutOfRangeException.
-    if (levelIndex< levels [chapter].Length) {
+    // After the last level of a chapter comes level select, as btnNextLevel does.
+    if (levelIndex< levels [chapter].Length-1) {
       return levels[chapter][levelIndex+1].name;
     } else {
-      return levels[chapter][levelIndex+1].name;
+      return "LevelSelect";
     }
 
   }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class LevelSelect : MonoBehaviour {
@@ -46,7 +47,7 @@ public class LevelSelect : MonoBehaviour {
 	
 	void Start()
 	{
-		// Runs after Awake, so Awake has already used and saved the chapter; this reload only
+		// Runs after Awake, which has already restored and saved the chapter; this reload only
 		// affects later reads.
 		if (PlayerPrefs.HasKey("currentChapter"))
 		{
@@ -73,6 +74,11 @@ public class LevelSelect : MonoBehaviour {
 		buttonLeft = GameObject.Find("Button Left");
 		buttonRight = GameObject.Find("Button Right");
 		
+		// A restarted game reopens the chapter saved last.
+		if (Level.currentChapter == null && PlayerPrefs.HasKey("currentChapter"))
+		{
+			Level.currentChapter = PlayerPrefs.GetString("currentChapter");
+		}
 		// positionLevelSelect is skipped for the default chapter because ch01 is the starting grid
 		// position.
 		if (Level.currentChapter == null) 
@@ -477,10 +483,10 @@ public class LevelSelect : MonoBehaviour {
 			// "12345", the score in hundredths.
 			float gameCenterTimeFormatted = chapterTimeRecord;
 			
-			formatted = string.Format("{0:00.00}", chapterTimeRecord);
+			formatted = string.Format(CultureInfo.InvariantCulture, "{0:00.00}", chapterTimeRecord);
 			string levelViewTimeFormatted = formatted.Replace(".", "'");
 			
-			formatted = string.Format("{0:00.00}", gameCenterTimeFormatted);
+			formatted = string.Format(CultureInfo.InvariantCulture, "{0:00.00}", gameCenterTimeFormatted);
 			string ChapterTimeString = formatted.Replace(".", string.Empty);
       
       // only upload when is logged-in

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -44,7 +45,7 @@ public class LevelSelectButton : MonoBehaviour {
                 } else {
                     label.GetComponent<UILabel>().alpha = 0.5f;
                 }
-                this.gameObject.GetComponent<UIButton> ().enabled = false;
+                this.gameObject.GetComponent<UIButton> ().enabled = true;
             } else {
                 label.GetComponent<UILabel> ().alpha = 0;
                 this.gameObject.GetComponent<UIButton> ().state = UIButtonColor.State.Disabled;
@@ -103,7 +104,7 @@ public class LevelSelectButton : MonoBehaviour {
                 float gameCenterTime = GamingNetworkHandler.getLevelTime("LevelTime_" + state);
                 // value if not login
                 if(gameCenterTime == float.MaxValue) { gameCenterTime = 0; }
-                string formatted = string.Format("{0:00.00}", gameCenterTime);
+                string formatted = string.Format(CultureInfo.InvariantCulture, "{0:00.00}", gameCenterTime);
                 string levelViewTimeFormatted = formatted.Replace(".", "'");
                 LevelTimeRecord.GetComponent<UILabel>().text = levelViewTimeFormatted;
                 
@@ -111,7 +112,7 @@ public class LevelSelectButton : MonoBehaviour {
                 
                 // The goal time is looked up by the "chapter.lvNN" scene name, not the bare level
                 // number.
-                string formatted2 = string.Format("{0:00.00}", LevelList.getLevelGoalTime(Level.currentChapter, state));
+                string formatted2 = string.Format(CultureInfo.InvariantCulture, "{0:00.00}", LevelList.getLevelGoalTime(Level.currentChapter, state));
                 string levelTrophyViewTimeFormatted = formatted2.Replace(".", "'");
                 LevelTimeTrophyRecord.GetComponent<UILabel>().text = levelTrophyViewTimeFormatted;
             }

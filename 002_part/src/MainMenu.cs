@@ -54,13 +54,12 @@ public class MainMenu : MonoBehaviour
             }
             else if (Input.GetAxisRaw("X axis") > 0.1 || Input.GetAxisRaw("X axis") < -0.1)
             {
-                // Because the outer test excludes -0.1 to 0.1, this branch covers stick values
-                // above 0.1 and from -0.3 down to -0.1.
-                if (Input.GetAxisRaw("X axis") > -0.3 && selectOnLeft != null)
+                // A push past 0.3 either way selects that side's button.
+                if (Input.GetAxisRaw("X axis") < -0.3 && selectOnLeft != null)
                 {
                     UICamera.selectedObject = selectOnLeft.gameObject;
                 }
-                else if (Input.GetAxisRaw("X axis") < 0.3 && selectOnRight != null)
+                else if (Input.GetAxisRaw("X axis") > 0.3 && selectOnRight != null)
                 {
                     UICamera.selectedObject = selectOnRight.gameObject;
                 }

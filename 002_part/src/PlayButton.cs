@@ -28,6 +28,8 @@ public class PlayButton : MonoBehaviour
         }
 
         Loader.loadScene(scene);
+        // Stops Update, so the start button can't load the scene again.
+        enabled = false;
 	}
 
     private void Update()

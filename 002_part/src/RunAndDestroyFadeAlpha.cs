@@ -34,8 +34,8 @@ public class RunAndDestroyFadeAlpha : MonoBehaviour
 	
 	private void updateAlpha()
 	{
-		// There is no clamp, so the frame that passes maxTimeAlive can overshoot toAlpha a little.
-		float alpha = fromAlpha+(toAlpha-fromAlpha)*(currentTimeAlive/maxTimeAlive);
+		// Clamped, so the frame that passes maxTimeAlive ends exactly at toAlpha.
+		float alpha = fromAlpha+(toAlpha-fromAlpha)*Mathf.Clamp01(currentTimeAlive/maxTimeAlive);
 		
 		fadeMaterial.color = new Color(fadeMaterial.color.r,fadeMaterial.color.g,fadeMaterial.color.b,alpha);
 	}

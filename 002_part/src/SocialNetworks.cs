@@ -10,9 +10,9 @@ public class SocialNetworks : MonoBehaviour
     /// </summary>
     void OpenFacebookPage()
     {
-    	float time = Time.timeSinceLevelLoad;
+    	float time = Time.realtimeSinceStartup;
         Application.OpenURL("fb://profile/000000000000000");
-        if(Time.timeSinceLevelLoad - time <= 1)	//if facebook app is not present, open in browser
+        if(Time.realtimeSinceStartup - time <= 1)	//if facebook app is not present, open in browser
         	Application.OpenURL ("http://www.facebook.com/ExampleStudio");
 
     }
@@ -20,9 +20,9 @@ public class SocialNetworks : MonoBehaviour
 
 	void OpenTwitterPage()
 	{
-		float time = Time.timeSinceLevelLoad;
+		float time = Time.realtimeSinceStartup;
 	    Application.OpenURL ("twitter:///user?screen_name=ExampleStudio");
-	    if(Time.timeSinceLevelLoad - time <= 1)	//if twitter app is not present, open in browser
+	    if(Time.realtimeSinceStartup - time <= 1)	//if twitter app is not present, open in browser
         	Application.OpenURL ("http://www.twitter.com/ExampleStudio");
 	}  
 	

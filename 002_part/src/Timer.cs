@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -46,11 +47,11 @@ public abstract class Timer : MonoBehaviour
 	/// The time as "00.00", e.g. 7.5 gives "07.50".
 	/// </summary>
 	public string currentTimeLabel(){
-		return string.Format("{0:00.00}", currentTime);
+		return string.Format(CultureInfo.InvariantCulture, "{0:00.00}", currentTime);
 	}
 
 	public string currentTimeGoalLabel(){
-		return string.Format("{0:00.00}", timeGoal);
+		return string.Format(CultureInfo.InvariantCulture, "{0:00.00}", timeGoal);
 	}
 
 	protected virtual void timeOverAction(){

@@ -109,6 +109,9 @@ public class Tutorial : MonoBehaviour {
 			} else if (Common.deviceSupportsAccelerometer) {
 				hideOnScreenTouch();
 				hideTiltTutorial();
+				if (tutorialType == TutorialType.TiltRight && Time.time > timeEnteredTiltRight + 0.5f) {
+					showPressRightTutorial = true;
+				}
 			} else {
 				hideKeyboardTutorial();
 			}
@@ -142,6 +145,8 @@ public class Tutorial : MonoBehaviour {
 				GameObject.Find("bgRightSquare").animation.Stop ();
 				GameObject.Find("bgLeftSquare").GetComponent<UISprite>().alpha = 0;
 				GameObject.Find("bgLeftSquare").animation.Stop ();
+				GameObject.Find("bgUpSquare").GetComponent<UISprite>().alpha = 0;
+				GameObject.Find("bgUpSquare").animation.Stop ();
 				GameObject.Find("bgDownSquare").GetComponent<UISprite>().alpha = 0;
 				GameObject.Find("bgDownSquare").animation.Stop ();
 			}else if (InputHandler.touchType == TouchType.tilt) {
@@ -286,8 +291,8 @@ public class Tutorial : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Also clears showPressRightTutorial, so calling it on touch entry suppresses the next jump
-	/// hint.
+	/// Also clears showPressRightTutorial; on touch and tilt devices only the TiltRight exit sets it
+	/// again.
 	/// </summary>
 	public void hideTiltTutorial() {
 		hud_tut_device.animation.Stop ();

@@ -7,15 +7,14 @@ public class TwitterButton : MonoBehaviour
 {
 	private void OnClick()
 	{
-        float time = Time.timeSinceLevelLoad;
+        float time = Time.realtimeSinceStartup;
 
         Application.OpenURL("twitter:///user?screen_name=ExampleStudio");
 
         //delay
-        if (Time.timeSinceLevelLoad - time <= 1)
+        if (Time.realtimeSinceStartup - time <= 1)
         {
-            // Within one click the elapsed time is usually near zero, so the web page generally
-            // opens as well.
+            // A quick return means the app did not open, so the web page opens instead.
             Application.OpenURL("http://www.twitter.com/ExampleStudio");
         }
     }

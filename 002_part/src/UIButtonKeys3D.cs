@@ -111,7 +111,7 @@ public class UIButtonKeys3D : UIKeyNavigation
 				{
 					next = this.GetRight();
 				}
-				else
+				if (next == null)
 				{
 					this.OnFail();
 				}
@@ -131,7 +131,7 @@ public class UIButtonKeys3D : UIKeyNavigation
 				{
 					next = this.GetLeft();
 				}
-				else
+				if (next == null)
 				{
 					this.OnFail();
 				}

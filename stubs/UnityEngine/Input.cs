@@ -101,7 +101,6 @@ namespace UnityEngine
 		JoystickButton0 = 330, JoystickButton1, JoystickButton2, JoystickButton3, JoystickButton4, JoystickButton5,
 		JoystickButton6, JoystickButton7, JoystickButton8, JoystickButton9, JoystickButton10, JoystickButton11,
 		JoystickButton12, JoystickButton13, JoystickButton14, JoystickButton15, JoystickButton16, JoystickButton17,
-		JoystickButton18, JoystickButton19,
-		Joystick2Button19 = 389
+		JoystickButton18, JoystickButton19
 	}
 }

@@ -128,7 +128,8 @@ namespace UnityEngine
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
-			hitInfo = new RaycastHit { distance = float.MaxValue };
+			hitInfo = new RaycastHit();
+			float nearest = float.MaxValue;
 			Vector3 d = direction.normalized;
 			foreach (Collider c in Colliders(layerMask))
 			{
@@ -136,7 +137,8 @@ namespace UnityEngine
 				float r = c.WorldRadius, b = Vector3.Dot(oc, d), q = Vector3.Dot(oc, oc) - r * r;
 				if (q <= 0 || b * b - q < 0) continue;
 				float t = -b - Mathf.Sqrt(b * b - q);
-				if (t < 0 || t > maxDistance || t >= hitInfo.distance) continue;
+				if (t < 0 || t > maxDistance || t >= nearest) continue;
+				nearest = t;
 				Vector3 point = origin + d * t;
 				hitInfo = new RaycastHit { point = point, distance = t, collider = c, normal = (point - c.Center).normalized };
 			}
