@@ -18,7 +18,7 @@ public class UIButtonKeys3D : UIKeyNavigation
 	{
 		// Buttons marked isInGame respond only while the game is paused. Other buttons respond at
 		// any time, but only when enabled, active and with their collider on.
-		if ((!Common.isPaused && this.isInGame) || !base.enabled || !NGUITools.GetActive(base.gameObject) || !base.gameObject.collider.enabled)
+		if ((!Common.isPaused && isInGame) || !enabled || !NGUITools.GetActive(gameObject) || !gameObject.collider.enabled)
 		{
 			return;
 		}
@@ -28,69 +28,69 @@ public class UIButtonKeys3D : UIKeyNavigation
 		case KeyCode.LeftArrow:
 			// A neighbour pointing back at itself marks an edge. Hover stays on, and no click or
 			// pad flag follows.
-			if (this.GetLeft() == base.gameObject)
+			if (GetLeft() == gameObject)
 			{
 				UICamera.selectedObject.SendMessage("OnHover", true);
 				return;
 			}
 			UICamera.selectedObject.SendMessage("OnHover", false);
-			if (this.GetLeft() != null && this.GetLeft().activeSelf)
+			if (GetLeft() != null && GetLeft().activeSelf)
 			{
-				next = this.GetLeft();
+				next = GetLeft();
 			}
 			else
 			{
-				this.OnFail();
+				OnFail();
 			}
 			// This click goes to this button even when the move failed.
-			if (this.clickOnLeft)
+			if (clickOnLeft)
 			{
-				base.SendMessage("OnClick");
+				SendMessage("OnClick");
 			}
 			// Only left and right set the pad flag. Up and down never click.
-			UIButtonKeys3D.isUsingPad = true;
+			isUsingPad = true;
 			break;
 		case KeyCode.RightArrow:
-			if (this.GetRight() == base.gameObject)
+			if (GetRight() == gameObject)
 			{
 				UICamera.selectedObject.SendMessage("OnHover", true);
 				return;
 			}
 			UICamera.selectedObject.SendMessage("OnHover", false);
-			if (this.GetRight() != null && this.GetRight().activeSelf)
+			if (GetRight() != null && GetRight().activeSelf)
 			{
-				next = this.GetRight();
+				next = GetRight();
 			}
 			else
 			{
-				this.OnFail();
+				OnFail();
 			}
-			if (this.clickOnRight)
+			if (clickOnRight)
 			{
-				base.SendMessage("OnClick");
+				SendMessage("OnClick");
 			}
-			UIButtonKeys3D.isUsingPad = true;
+			isUsingPad = true;
 			break;
 		case KeyCode.UpArrow:
 			UICamera.selectedObject.SendMessage("OnHover", false);
-			if (this.GetUp() != null && this.GetUp().gameObject.activeSelf)
+			if (GetUp() != null && GetUp().activeSelf)
 			{
-				UICamera.selectedObject = this.GetUp().gameObject;
+				UICamera.selectedObject = GetUp();
 			}
 			else
 			{
-				this.OnFail();
+				OnFail();
 			}
 			break;
 		case KeyCode.DownArrow:
 			UICamera.selectedObject.SendMessage("OnHover", false);
-			if (this.GetDown() != null && this.GetDown().gameObject.activeSelf)
+			if (GetDown() != null && GetDown().activeSelf)
 			{
-				UICamera.selectedObject = this.GetDown().gameObject;
+				UICamera.selectedObject = GetDown();
 			}
 			else
 			{
-				this.OnFail();
+				OnFail();
 			}
 			break;
 		case KeyCode.Tab:
@@ -98,42 +98,42 @@ public class UIButtonKeys3D : UIKeyNavigation
 			// Shift+Tab tries left, up, down, then right. Plain Tab tries the reverse order.
 			if (Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift))
 			{
-				next = this.GetLeft();
+				next = GetLeft();
 				if (next == null)
 				{
-					next = this.GetUp();
+					next = GetUp();
 				}
 				if (next == null)
 				{
-					next = this.GetDown();
+					next = GetDown();
 				}
 				if (next == null)
 				{
-					next = this.GetRight();
+					next = GetRight();
 				}
 				if (next == null)
 				{
-					this.OnFail();
+					OnFail();
 				}
 			}
 			else
 			{
-				next = this.GetRight();
+				next = GetRight();
 				if (next == null)
 				{
-					next = this.GetDown();
+					next = GetDown();
 				}
 				if (next == null)
 				{
-					next = this.GetUp();
+					next = GetUp();
 				}
 				if (next == null)
 				{
-					next = this.GetLeft();
+					next = GetLeft();
 				}
 				if (next == null)
 				{
-					this.OnFail();
+					OnFail();
 				}
 			}
 			break;
@@ -148,6 +148,6 @@ public class UIButtonKeys3D : UIKeyNavigation
 
 	private void OnFail()
 	{
-		UICamera.selectedObject = this.selectOnFail;
+		UICamera.selectedObject = selectOnFail;
 	}
 }

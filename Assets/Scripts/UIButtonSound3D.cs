@@ -1,6 +1,6 @@
 using UnityEngine;
 
-[RequireComponent(typeof(UnityEngine.Collider))]
+[RequireComponent(typeof(Collider))]
 [AddComponentMenu("NGUI/Interaction/Button Sound 3D")]
 public class UIButtonSound3D : UIPlaySound
 {
@@ -14,15 +14,15 @@ public class UIButtonSound3D : UIPlaySound
 		}
 		// Key navigation can send OnHover(true) again at an edge. A repeat of the current state
 		// plays nothing.
-		if (this._currentOverState == isOver)
+		if (_currentOverState == isOver)
 		{
 			return;
 		}
-		this._currentOverState = isOver;
+		_currentOverState = isOver;
 		// A hover sound plays only on a real change into or out of hover.
-		if (base.enabled && ((isOver && this.trigger == UIPlaySound.Trigger.OnMouseOver) || (!isOver && this.trigger == UIPlaySound.Trigger.OnMouseOut)))
+		if (enabled && ((isOver && trigger == Trigger.OnMouseOver) || (!isOver && trigger == Trigger.OnMouseOut)))
 		{
-			NGUITools.PlaySound(this.audioClip, this.volume, this.pitch);
+			NGUITools.PlaySound(audioClip, volume, pitch);
 		}
 	}
 
@@ -32,9 +32,9 @@ public class UIButtonSound3D : UIPlaySound
 		{
 			return;
 		}
-		if (base.enabled && ((isPressed && this.trigger == UIPlaySound.Trigger.OnPress) || (!isPressed && this.trigger == UIPlaySound.Trigger.OnRelease)))
+		if (enabled && ((isPressed && trigger == Trigger.OnPress) || (!isPressed && trigger == Trigger.OnRelease)))
 		{
-			NGUITools.PlaySound(this.audioClip, this.volume, this.pitch);
+			NGUITools.PlaySound(audioClip, volume, pitch);
 		}
 	}
 
@@ -44,9 +44,9 @@ public class UIButtonSound3D : UIPlaySound
 		{
 			return;
 		}
-		if (base.enabled && this.trigger == UIPlaySound.Trigger.OnClick)
+		if (enabled && trigger == Trigger.OnClick)
 		{
-			NGUITools.PlaySound(this.audioClip, this.volume, this.pitch);
+			NGUITools.PlaySound(audioClip, volume, pitch);
 		}
 	}
 }

@@ -5,21 +5,21 @@ public class UICenterOnClick : MonoBehaviour
 {
 	private void OnClick()
 	{
-		UICenterOnChild centerOnChild = NGUITools.FindInParents<UICenterOnChild>(base.gameObject);
-		UIPanel panel = NGUITools.FindInParents<UIPanel>(base.gameObject);
+		UICenterOnChild centerOnChild = NGUITools.FindInParents<UICenterOnChild>(gameObject);
+		UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);
 		// A UICenterOnChild parent takes precedence. If it is disabled, nothing moves.
 		if (centerOnChild != null)
 		{
 			if (centerOnChild.enabled)
 			{
-				centerOnChild.CenterOn(base.transform);
+				centerOnChild.CenterOn(transform);
 			}
 		}
 		else if (panel != null && panel.clipping != UIDrawCall.Clipping.None)
 		{
 			UIScrollView scrollView = panel.GetComponent<UIScrollView>();
 			// Negating the item's position within the panel brings the item to the panel origin.
-			Vector3 pos = -panel.cachedTransform.InverseTransformPoint(base.transform.position);
+			Vector3 pos = -panel.cachedTransform.InverseTransformPoint(transform.position);
 			// Axes that cannot scroll keep their current offset.
 			if (!scrollView.canMoveHorizontally)
 			{
