@@ -118,9 +118,8 @@ public class Helpers : MonoBehaviour
 		if(startIndex < 0 || startIndex + 6 > operation.Length)
 			return APINumber;
 		
-		APINumber = int.Parse(operation.Substring(startIndex+4,2)
-		                .ToString());
-		                
+		APINumber = int.Parse(operation.Substring(startIndex+4,2));
+		
 		return APINumber;
 	}
 	#endregion

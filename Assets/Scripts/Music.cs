@@ -66,7 +66,7 @@ public class Music : MonoBehaviour
                     Common.songPosition = 0; //set intro song
                 }                    
                 else
-                    Common.songPosition = (int)(Random.Range(0, playlist.Count/2)*2); //select a random song
+                    Common.songPosition = Random.Range(0, playlist.Count/2)*2; //select a random song
             			
                 gameObject.audio.clip = (AudioClip)playlist[Common.songPosition]; //plays the selected song from the play list
                 gameObject.audio.Play();

@@ -54,7 +54,7 @@ public class PullerPusher : MonoBehaviour {
 				other.rigidbody.AddForce(pullDirection * power / Mathf.Sqrt(distance));
 				break;
 			case ForceType.EXPONENTIAL:
-				other.rigidbody.AddForce(pullDirection * power / Mathf.Pow(distance, 0.33333334f));
+				other.rigidbody.AddForce(pullDirection * power / Mathf.Pow(distance, 1f / 3f));
 				break;
 			}
 			currentElapsedTime = 0;

@@ -68,7 +68,7 @@ public class SoundManager
             Common.isMusicEnabled = true;
             // For 6 tracks this gives -1, 1 or 3; the next song played moves it on by one, to an
             // even index.
-            Common.songPosition = (int)(Random.Range(0, Common.numberOfTracks/2)*2 - 1);	//doubled all songs for 'crappy' sound feautres, so always odd numbers (as they are the good ones), decrees next song by 1
+            Common.songPosition = Random.Range(0, Common.numberOfTracks/2)*2 - 1;	//doubled all songs for 'crappy' sound feautres, so always odd numbers (as they are the good ones), decrees next song by 1
         }
     }
     

@@ -6,7 +6,7 @@ public class TouchController : InputController {
     /// Touches within 105 pixels of the top of the screen count as neither jump nor dive, which
     /// keeps the top HUD area free.
     /// </summary>
-    static int yOffset = (int)105;
+    static int yOffset = 105;
     
     
     /// <summary>

@@ -3,7 +3,7 @@ using UnityEngine;
 public class VoyeurEuler : Voyeur
 {
 	
-	const float eulerToQuaternionUnit = 0.0055555557f;
+	const float eulerToQuaternionUnit = 1f / 180f;
 	const float zeroEuler = 1.5f;
 	
 	
