@@ -199,7 +199,7 @@ public class EndGameAnimationControl : MonoBehaviour {
 			Everyplay.StopRecording();
 			Common.recordingComplete = true;
 #if UNITY_IPHONE || UNITY_ANDROID
-			GameObject.Find("bgEveryplayLoading").transform.localScale = new Vector3(0, 0, 0);
+			GameObject.Find("bgEveryplayLoading").transform.localScale = Vector3.zero;
 #endif
 			
 			Everyplay.SetMetadata("chapter", Level.currentChapter);

@@ -20,7 +20,7 @@ public class IntroEyes : MonoBehaviour
 	{
 		if(orbPickedUp)
 		{
-			eyesParent.transform.localPosition = Vector3.Lerp(eyesParent.transform.localPosition, new Vector3(0,0,0), Time.deltaTime * 6);
+			eyesParent.transform.localPosition = Vector3.Lerp(eyesParent.transform.localPosition, Vector3.zero, Time.deltaTime * 6);
 		}            
 	}
 }

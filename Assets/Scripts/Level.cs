@@ -335,7 +335,7 @@ public class Level : MonoBehaviour
 				spawnCircle.animation["spawn circle"].time = 1.5f;
 				spawnCircle.animation.Play("spawn circle");
 			}
-			GoalSize.gameObject.transform.localScale = new Vector3(1f,1f,1f);
+			GoalSize.gameObject.transform.localScale = Vector3.one;
 			GoalCircle.gameObject.renderer.enabled = true;
 			GoalHalo.animation.Rewind();
 			GoalHalo.animation.Stop();
@@ -393,15 +393,15 @@ public class Level : MonoBehaviour
 			// shown.
 			if (InputHandler.isTouchControlsEnabled)
 			{
-				bgTouchButtonLeft.GetComponent<UISprite>().color = new Color(1f,1f,1f,1f);
-				bgTouchButtonRight.GetComponent<UISprite>().color = new Color(1f,1f,1f,1f);
-				bgTouchButtonUp.GetComponent<UISprite>().color = new Color(1f,1f,1f,1f);
-				bgTouchButtonDown.GetComponent<UISprite>().color = new Color(1f,1f,1f,1f);
+				bgTouchButtonLeft.GetComponent<UISprite>().color = Color.white;
+				bgTouchButtonRight.GetComponent<UISprite>().color = Color.white;
+				bgTouchButtonUp.GetComponent<UISprite>().color = Color.white;
+				bgTouchButtonDown.GetComponent<UISprite>().color = Color.white;
 			}
 
 			else{
-				bgDive.GetComponent<UISprite>().color = new Color(1f,1f,1f,1f);
-				bgJump.GetComponent<UISprite>().color = new Color(1f,1f,1f,1f);
+				bgDive.GetComponent<UISprite>().color = Color.white;
+				bgJump.GetComponent<UISprite>().color = Color.white;
 			}
 
 		}

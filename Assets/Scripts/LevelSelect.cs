@@ -457,7 +457,7 @@ public class LevelSelect : MonoBehaviour {
 			} else {
 				levelNumber.GetComponent<UILabel>().alpha = 0;
 				
-				lvl.transform.localPosition = new Vector3(0,0,0);
+				lvl.transform.localPosition = Vector3.zero;
 				lvl.GetComponent<UISprite>().enabled = true;
 				
 				GameObject.Find("Button " + level).GetComponent<UIButton>().state = UIButtonColor.State.Disabled;

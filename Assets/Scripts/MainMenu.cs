@@ -23,7 +23,7 @@ public class MainMenu : MonoBehaviour
 
         if (music == null)
         {
-            music = Instantiate(Resources.Load("Prefabs/General/Music", typeof(GameObject)), new Vector3(0, 0, 0),
+            music = Instantiate(Resources.Load("Prefabs/General/Music", typeof(GameObject)), Vector3.zero,
                                 Quaternion.identity) as GameObject;
             music.name = "Music";
         }

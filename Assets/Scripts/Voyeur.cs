@@ -9,7 +9,7 @@ public class Voyeur : MonoBehaviour
 	
 	public Transform target;
 	public Transform anchor;
-	public Vector3 axis = new Vector3(0f,0f,1f);
+	public Vector3 axis = Vector3.forward;
 	public float rightLimit = 0.2f;
 	public float leftLimit = -0.2f;
 	public float offset = 0.5f;

@@ -28,7 +28,7 @@ public class btnEveryplay : MonoBehaviour
 		if(Common.recordingComplete){
 			Everyplay.SharedInstance.PlayLastRecording();
 			Common.playLastRecording = false;
-			bgEveryplayLoading.transform.localScale = new Vector3(0,0,0);
+			bgEveryplayLoading.transform.localScale = Vector3.zero;
 		}else{
 			bgEveryplayLoading.transform.localScale = new Vector3(8,8,8);
 		}

@@ -26,7 +26,7 @@ public class btnRestart : MonoBehaviour
 			}
 			Common.recordingComplete = true;
 			if(bgEveryplayLoading != null){
-				bgEveryplayLoading.transform.localScale = new Vector3(0,0,0);
+				bgEveryplayLoading.transform.localScale = Vector3.zero;
 			}
 			if(Music != null){
 				Music.audio.volume=1;
