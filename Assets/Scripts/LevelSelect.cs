@@ -371,7 +371,7 @@ public class LevelSelect : MonoBehaviour {
 
 		GameObject levelObjTime;
 		GameObject levelObjGathering;
-		GameObject levelObjUnquest;
+		GameObject levelObjUnharm;
 		GameObject levelObjPerfect;
 		
 		GameObject levelLabelObj;
@@ -403,7 +403,7 @@ public class LevelSelect : MonoBehaviour {
 						
 			levelObjTime = GameObject.Find("Button " + level + "/Time");
 			levelObjGathering = GameObject.Find("Button " + level + "/Gathering");
-			levelObjUnquest = GameObject.Find("Button " + level + "/Unharm");
+			levelObjUnharm = GameObject.Find("Button " + level + "/Unharm");
 			levelObjPerfect = GameObject.Find("Button " + level + "/Perfect");
 			
 			levelLabelObj = GameObject.Find("Button " + level + "/Label");
@@ -411,7 +411,7 @@ public class LevelSelect : MonoBehaviour {
 			// sets alpha for each trophy
 			setTrophyAlpha (levelObjTime, TrophyType.TIME, level);
 			setTrophyAlpha (levelObjGathering, TrophyType.GATHERING, level);
-			setTrophyAlpha (levelObjUnquest, TrophyType.UNHARM, level);
+			setTrophyAlpha (levelObjUnharm, TrophyType.UNHARM, level);
 			// Counts perfect trophies; a perfect-chapter achievement needs all ten.
 			perfectNumber += setTrophyAlpha (levelObjPerfect, TrophyType.PERFECT, level) ? 1 : 0;
 			setLevelLabelAlpha (levelLabelObj, level);
