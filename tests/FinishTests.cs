@@ -1,4 +1,4 @@
-// Jobs 21-25: finishing a level, the buttons after it, pause, the tutorial and runner levels.
+// Finishing a level, the buttons after it, pause, the tutorial and runner levels.
 using System.Linq;
 using UnityEngine;
 using Xunit;

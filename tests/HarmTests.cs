@@ -1,4 +1,4 @@
-// Jobs 18 and 19: obstacles, lives, death and the level's restart; orbs.
+// Obstacles, lives, death and the level's restart; orbs.
 using System.Linq;
 using UnityEngine;
 using Xunit;

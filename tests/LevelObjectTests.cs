@@ -1,4 +1,4 @@
-// Job 20: the level objects do their part in a frame.
+// The level objects do their part in a frame.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 1-9: splash, scene choice by screen size, main menu, options, credits, links, online play,
+// Splash, scene choice by screen size, main menu, options, credits, links, online play,
 // music and the menu keys.
 using System.Linq;
 using Assets.Resources.Scripts;

@@ -1,4 +1,4 @@
-// Jobs 14-17: a level's start and the character's run, jump and dive from keys, gamepad and touch.
+// A level's start and the character's run, jump and dive from keys, gamepad and touch.
 using System.Linq;
 using UnityEngine;
 using Xunit;

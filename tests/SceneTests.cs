@@ -1,4 +1,4 @@
-// Jobs 10-13: the intro, the controller choice, level select and the ending.
+// The intro, the controller choice, level select and the ending.
 using System.Globalization;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 26-30: recording, analytics, the trial, the debug helpers and the progress rules.
+// Recording, analytics, the trial, the debug helpers and the progress rules.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
