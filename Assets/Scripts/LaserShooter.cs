@@ -49,8 +49,8 @@ public class LaserShooter : Shooter
 		{
 			GameObject bulletInstance = Instantiate(bullet,transform.position, transform.rotation) as GameObject;
 			bulletInstance.gameObject.renderer.material.SetColor("_TintColor",Color.clear);
-			bulletInstance.gameObject.GetComponent<LineRenderer>().SetPosition(0,new Vector3(transform.position.x,transform.position.y,transform.position.z));
-			bulletInstance.gameObject.GetComponent<LineRenderer>().SetPosition(1,new Vector3(vectorEnd.x,vectorEnd.y,vectorEnd.z));
+			bulletInstance.gameObject.GetComponent<LineRenderer>().SetPosition(0,transform.position);
+			bulletInstance.gameObject.GetComponent<LineRenderer>().SetPosition(1,vectorEnd);
 			isShooting = true;
 			currentLaserTime = 0f;
 		}
